@@ -1,0 +1,15 @@
+namespace Assets.Scripts.manager
+{
+    class EventManager
+    {
+        private static EventManager _instance;
+        public static EventManager getIntance()
+        {
+            if (_instance == null)
+            {
+                _instance = new EventManager();
+            }
+            return _instance;
+        }
+    }
+}
