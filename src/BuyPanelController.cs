@@ -112,7 +112,7 @@ public class BuyPanelController : MonoBehaviour {
 	/// </summary>
 	private void buyResultHanlder (EventBase eb){
 		ResBuyPropResultMessage resMsg = eb.eventValue as ResBuyPropResultMessage;
-		if (resMsg.modify_result == COMMON_RESULT.SUCCESS) {
+		if (resMsg.modify_result == Result.SUCCESS) {
 			buyResultFlag = 1;
 		} else {
 			buyResultFlag = 2;

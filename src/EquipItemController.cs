@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.items;
 using Assets.Scripts.manager;
 using Assets.Scripts.net.responses;
 using Assets.tool;

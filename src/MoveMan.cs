@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.Scripts.manager;
 using com.obrerio.miner.pbm;
 using Assets.tool;
-using Assets.Scripts.static_var;
 using Assets.Scripts.events;
 using Assets.Scripts.tool;
 

@@ -33,7 +33,7 @@ public class SeasonGetAwardShowController : MonoBehaviour {
         int index = 1;
         for (int i = 0; i < seasonAwards.Count; i++)
         {
-            if (seasonAwards[i].award.awardType == AwardTypes.GOLD)
+            if (seasonAwards[i].award.awardType == AwardTypes.CURRENCY)
             {
                 // Zero amounts take no box, so the gold and diamond parts of one award are shown
                 // independently.

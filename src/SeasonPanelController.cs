@@ -6,8 +6,6 @@ using Assets.Scripts.net.responses;
 using Assets.Scripts.manager;
 using System.Collections.Generic;
 using Assets.Scripts.components;
-using Assets.Scripts.viewdata;
-using Assets.myutil.excelBuilder;
 using Assets.tool;
 
 public class SeasonPanelController : MonoBehaviour {
@@ -267,7 +265,7 @@ public class SeasonPanelController : MonoBehaviour {
             {
                 Transform tr = trList[(int)seasonAwards[i].level - 1];
                 //非道具奖励
-                if (seasonAwards[i].award.awardType == AwardTypes.GOLD)
+                if (seasonAwards[i].award.awardType == AwardTypes.CURRENCY)
                 {
                     if (seasonAwards[i].award.gold != 0)
                     {

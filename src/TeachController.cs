@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Assets.Scripts.static_var;
 using Assets.Scripts;
 using Assets.Scripts.tool;
 
