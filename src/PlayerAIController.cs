@@ -77,7 +77,7 @@ public class PlayerAIController : MonoBehaviour
             Vector3 away = pos + (pos - rich.transform.position).normalized * GameConst.DISTANCE_AI_AVOID;
             if (GameContoller.IsInWalkable(away))
             {
-                walk(away, null);
+                pc.agentTarget(away, null);
                 return;
             }
         }
@@ -105,14 +105,7 @@ public class PlayerAIController : MonoBehaviour
         }
         if (target != null)
         {
-            walk(target.transform.position, hall);
+            pc.agentTarget(target.transform.position, hall);
         }
-    }
-
-    private void walk(Vector3 target, GameObject hall)
-    {
-        // Faces the way it goes, so a hall reached lies in PlayerController's dig cone.
-        transform.LookAt(new Vector3(target.x, transform.position.y, target.z));
-        pc.agentTarget(target, hall);
     }
 }
