@@ -625,7 +625,7 @@ public class GameContoller : MonoBehaviour {
 				GameObject country= Tool.getObjectResource("Icon/icon_flag_"+pc.PlayerData.country,item.transform.Find("Country"));
 				country.transform.rectTransform().sizeDelta=new Vector2(40,40);
 				//更新自己的名次
-				if(pc.PlayerName.Equals(PlayerManager.getInstance().RoleInfo.role_name)){
+				if(pc.PlayerName.Equals(GameConst.MY_NAME)){
 					Color myColor=GameConst.COLOR_GREEN;
 					item.transform.FindChild("Name").gameObject.GetComponent<Text>().color=myColor;
 					item.transform.FindChild("Total").gameObject.GetComponent<Text>().color=myColor;

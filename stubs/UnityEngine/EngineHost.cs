@@ -263,6 +263,12 @@ namespace UnityEngine
                         if (v == null) f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
                         continue;
                     }
+                    // The serializer also fills a [Serializable] class field with a default instance.
+                    if (v == null && ft.IsClass && ft.Assembly == t.Assembly && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        f.SetValue(mb, Activator.CreateInstance(ft));
+                        continue;
+                    }
                     if (ft.Assembly != engine || !typeof(Object).IsAssignableFrom(ft) || ft.IsAbstract || (v as Object)) continue;
                     if (ft == typeof(GameObject)) v = mb.transform.Find(f.Name).go;
                     else if (typeof(Component).IsAssignableFrom(ft)) v = mb.transform.Find(f.Name).go.GetComponent(ft);

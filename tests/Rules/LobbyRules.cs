@@ -70,9 +70,6 @@ namespace Tests.Rules
 
     public class TaskRules : RulesBase
     {
-        // Unity's serializer gives the prefab's [Serializable] questData field a default instance; the stand-in leaves it null.
-        public TaskRules() { ((GameObject)Resources.Load("SceneUI/QuestItem")).GetComponent<QuestItemController>().questData = new QuestData(); }
-
         static CupData Cup(uint sid, bool canBuy = false, bool timeout = false) { return new CupData { sid = sid, canBuy = canBuy, timeout = timeout }; }
 
         [Fact]
