@@ -45,11 +45,12 @@ namespace Player
 
         public void Run(string line)
         {
-            line = line.Trim();
-            if (line.Length == 0 || line.StartsWith("#")) return;
+            line = line.TrimStart().TrimEnd('\r', '\n');
+            if (line.Trim().Length == 0 || line.StartsWith("#")) return;
             int sp = line.IndexOf(' ');
-            string cmd = sp < 0 ? line : line.Substring(0, sp);
-            string rest = sp < 0 ? string.Empty : line.Substring(sp + 1).Trim();
+            string cmd = sp < 0 ? line.Trim() : line.Substring(0, sp);
+            string raw = sp < 0 ? string.Empty : line.Substring(sp + 1);
+            string rest = raw.Trim();
             string[] a = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             try
             {
@@ -58,7 +59,7 @@ namespace Player
                     case "show": Show(false); break;
                     case "map": Show(true); break;
                     case "click": Click(rest); break;
-                    case "type": Type(a); break;
+                    case "type": Type(a, raw.TrimStart()); break;
                     case "wait": Wait += Num(a[0]); break;
                     case "axis":
                         ETCInput.SetAxis("Horizontal", Num(a[0]));
@@ -101,15 +102,17 @@ namespace Player
         }
 
         // type PATH TEXT: PATH is the longest leading part of the line that names an input field.
-        void Type(string[] a)
+        // The text is the rest of the line after the path and one space, kept as typed.
+        void Type(string[] a, string raw)
         {
             for (int k = a.Length; k > 0; k--)
             {
-                GameObject g = Lookup(string.Join(" ", a, 0, k));
+                string path = string.Join(" ", a, 0, k);
+                GameObject g = Lookup(path);
                 InputField f = g == null ? null : Get<InputField>(g);
                 if (f == null) continue;
-                Hidden(g, string.Join(" ", a, 0, k));
-                f.text = string.Join(" ", a, k, a.Length - k);
+                Hidden(g, path);
+                f.text = raw.Length > path.Length ? raw.Substring(path.Length + 1) : string.Empty;
                 return;
             }
             output.WriteLine("error: no input field in " + string.Join(" ", a));

@@ -113,6 +113,8 @@ namespace Player
         static void MatchScene()
         {
             PopupPanel(true);
+            // GameContoller starts before the dwarf's scripts, as the project's script order has it.
+            GameObject.Find("GameController").AddComponent<GameContoller>();
             GameObject dwarf = GameObject.Find("DwarfController");
             Dwarf(dwarf);
             GameObject etc = GameObject.Find("EasyTouchControlsCanvas");
@@ -132,7 +134,6 @@ namespace Player
             Off(result, "NewRecord");
             for (int i = 1; i <= 10; i++) Off(result, "ResultGrade" + i + "/BonusNum");
             ShowModel(Child(result, "PlayerShowModel"));
-            GameObject.Find("GameController").AddComponent<GameContoller>();
         }
 
         // PopupPanelController, alive in every scene. Outside a match its GameObject.Find("GameController") finds
