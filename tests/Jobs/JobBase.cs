@@ -21,7 +21,6 @@ namespace Tests.Jobs
     // Each job test: a fresh server stand-in on free ports, fresh game statics, a private data folder, the host at "Login".
     public abstract class JobBase : IDisposable
     {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
         protected readonly MinerServer S = new MinerServer { AccountPort = 0, CenterPort = 0, LogPort = 0, GamePort = 0 };
         protected readonly StringWriter Out = new StringWriter();
         protected readonly Commands C;
@@ -43,30 +42,9 @@ namespace Tests.Jobs
         // Closes only this test's own connection (another fixture may still use the one it found).
         void Reset()
         {
-            EngineHost.Reset();
             if (NetManager.clientSocket != inherited) NetManager.clientSocket?.close();
             NetManager.clientSocket = null;
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Dir);
-            GameConfig.contolType = 1;
-            GameConfig.isCanShowTeachPanel = GameConfig.isFirstGame = GameConfig.isMuic = GameConfig.isSfx = true;
-            GameConfig.isHaveShowControlSelect = false;
-            GameConfig.mapName = GameConfig.noticeStr = string.Empty;
-            GameConfig.renameNeedDiamond = GameConfig.reviveNeedDiamond = 0;
-            SetStatic(typeof(PlayerManager), "_instance", null);
-            SetStatic(typeof(MainController), "hasReadConfig", false);
-            SetStatic(typeof(MainController), "createRoleSuccess", false);
-            EventDispatcher ed = EventDispatcher.Instance();
-            ((IDictionary)Field(ed.GetType(), "listeners").GetValue(ed)).Clear();
-            object q = Field(ed.GetType(), "events").GetValue(ed);
-            q.GetType().GetMethod("Clear").Invoke(q, null);
-            ((IDictionary)Field(typeof(PopupManager), "windows").GetValue(null)).Clear();
-            GameContoller.goldArr.Clear();
-            GameContoller.goldHallArr.Clear();
-            GameContoller.playerArr.Clear();
-            GameContoller.bulletArr.Clear();
-            GameContoller.isGameover = GameContoller.inited = false;
-            GameContoller.rewardGold = GameContoller.totalGold = GameContoller.historyMostTotalPoint = 0;
-            Tool.isLoading = false;
+            GameState.Reset(Dir);
         }
 
         // The app quits and starts again: same data folder and server, fresh statics, the Login scene.
@@ -139,8 +117,6 @@ namespace Tests.Jobs
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
 
-        static FieldInfo Field(Type t, string name) { return t.GetField(name, All); }
-        protected static void SetStatic(Type t, string name, object v) { Field(t, name).SetValue(null, v); }
 
         protected string Screen { get { return C.Screen(); } }
 

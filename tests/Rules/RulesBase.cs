@@ -52,31 +52,15 @@ namespace Tests.Rules
                 socket = new ClientSocket("127.0.0.1", ((IPEndPoint)sink.LocalEndpoint).Port);
                 for (int i = 0; i < 500 && !socket.mySocket.Connected; i++) Thread.Sleep(10);
             }
-            EngineHost.Reset();
-            NetManager.clientSocket = socket;
             if (dir != null && Directory.Exists(dir)) Directory.Delete(dir, true);
             dir = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
-            GameConfig.contolType = 1;
-            GameConfig.isCanShowTeachPanel = GameConfig.isFirstGame = GameConfig.isMuic = GameConfig.isSfx = true;
-            GameConfig.isHaveShowControlSelect = false;
+            GameState.Reset(dir);
+            NetManager.clientSocket = socket;
             GameConfig.mapName = "com_1";
-            GameConfig.noticeStr = string.Empty;
             GameConfig.renameNeedDiamond = 20;
             GameConfig.reviveNeedDiamond = 10;
-            Set(typeof(PlayerManager), "_instance", null);
             PlayerManager.getInstance().RoleInfo = new ResRoleInfoMessage { role_name = "Me", rankSid = 1 };
             PlayerManager.getInstance().LoginResult = new ResLoginResultMessage();
-            EventDispatcher ed = EventDispatcher.Instance();
-            ((IDictionary)Get(ed, "listeners")).Clear();
-            Call(Get(ed, "events"), "Clear");
-            ((IDictionary)Get(typeof(PopupManager), "windows")).Clear();
-            GameContoller.goldArr.Clear();
-            GameContoller.goldHallArr.Clear();
-            GameContoller.playerArr.Clear();
-            GameContoller.bulletArr.Clear();
-            GameContoller.isGameover = GameContoller.inited = false;
-            Tool.isLoading = false;
             while (sent.TryDequeue(out _)) { }
         }
 
