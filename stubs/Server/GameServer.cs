@@ -17,10 +17,10 @@ namespace Server
         {
             public ulong Uid, UserId; public string Name;
             public uint Gold = START_GOLD, Diamond = START_DIAMOND, MaxScore, Kills, Score, Ore;
-            public readonly List<Prop> Props = new List<Prop>();
-            public readonly Dictionary<PropType, Prop> Worn = new Dictionary<PropType, Prop>();
+            public List<Prop> Props = new List<Prop>();
+            public Dictionary<PropType, Prop> Worn = new Dictionary<PropType, Prop>();
             public int Cup; public uint CupExp;
-            public readonly Dictionary<string, uint> Done = new Dictionary<string, uint>();
+            public Dictionary<string, uint> Done = new Dictionary<string, uint>();
             public List<QuestState> Quests = new List<QuestState>();
             public bool Joined, AwardTaken; public int SeasonScore; public long JoinOrder;
         }
@@ -86,7 +86,12 @@ namespace Server
             while (MessageCodec.TryRead(s, out msg))
             {
                 List<object> replies = new List<object>();
-                if (msg != null) lock (gate) Handle(session, msg, replies);
+                if (msg != null)
+                    lock (gate)
+                    {
+                        Handle(session, msg, replies);
+                        Save();
+                    }
                 foreach (object r in replies)
                 {
                     byte[] frame = MessageCodec.Encode(r);

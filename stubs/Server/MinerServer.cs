@@ -22,6 +22,8 @@ namespace Server
         public string DataDir = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public DateTime SeasonBegin = DateTime.UtcNow, SeasonEnd = DateTime.UtcNow.AddDays(30);
         public double DaySeconds = 86400;
+        /// <summary>Where accounts, roles and id counters are kept between starts; null keeps them in memory only.</summary>
+        public string StateFile;
         public readonly List<string> Logs = new List<string>();
 
         private class Account { public int Id; public string Name, Md5, Token; }
@@ -45,6 +47,7 @@ namespace Server
             if (set.TryGetValue("MINER_GAME_PORT", out v)) s.GamePort = int.Parse(v);
             if (set.TryGetValue("MINER_DATA_DIR", out v)) s.DataDir = v;
             if (set.TryGetValue("MINER_SEASON_END", out v)) s.SeasonEnd = DateTime.Parse(v, null, System.Globalization.DateTimeStyles.AdjustToUniversal | System.Globalization.DateTimeStyles.AssumeUniversal);
+            if (set.TryGetValue("MINER_STATE_FILE", out v) && v.Length > 0) s.StateFile = v;
             if (set.TryGetValue("MINER_DAY_SECONDS", out v)) s.DaySeconds = double.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
             return s;
         }
@@ -53,6 +56,7 @@ namespace Server
         public void Start()
         {
             LoadTables();
+            Restore();
             running = true;
             AccountPort = Listen(AccountPort, ServeHttp);
             CenterPort = Listen(CenterPort, ServeHttp);
@@ -121,11 +125,44 @@ namespace Server
                 if (kv[0].Length > 0) form[Uri.UnescapeDataString(kv[0].Replace('+', ' '))] = kv.Length > 1 ? Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : string.Empty;
             }
             string json;
-            lock (gate) json = JsonSerializer.Serialize(Answer(path, form));
+            lock (gate)
+            {
+                json = JsonSerializer.Serialize(Answer(path, form));
+                Save();
+            }
             byte[] outBytes = Encoding.UTF8.GetBytes(json);
             byte[] outHead = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: " + outBytes.Length + "\r\nConnection: close\r\n\r\n");
             s.Write(outHead, 0, outHead.Length);
             s.Write(outBytes, 0, outBytes.Length);
+        }
+
+        private class State
+        {
+            public Dictionary<string, Account> Accounts; public Dictionary<ulong, Role> Roles;
+            public uint NextPropUid; public ulong NextRoleUid, NextQuestUid; public long Joins;
+        }
+        private static readonly JsonSerializerOptions STATE_JSON = new JsonSerializerOptions { IncludeFields = true, ReferenceHandler = System.Text.Json.Serialization.ReferenceHandler.Preserve };
+
+        /// <summary>Reads the accounts, roles and counters that an earlier start wrote to StateFile.</summary>
+        private void Restore()
+        {
+            if (StateFile == null || !File.Exists(StateFile)) return;
+            State st = JsonSerializer.Deserialize<State>(File.ReadAllText(StateFile), STATE_JSON);
+            foreach (KeyValuePair<string, Account> a in st.Accounts) accounts[a.Key] = a.Value;
+            foreach (KeyValuePair<ulong, Role> r in st.Roles) roles[r.Key] = r.Value;
+            nextPropUid = st.NextPropUid; nextRoleUid = st.NextRoleUid; nextQuestUid = st.NextQuestUid; joins = st.Joins;
+        }
+
+        /// <summary>Writes the accounts, roles and counters to StateFile (under gate), whole, through a temporary file.</summary>
+        private void Save()
+        {
+            if (StateFile == null) return;
+            State st = new State { Accounts = accounts, Roles = roles, NextPropUid = nextPropUid, NextRoleUid = nextRoleUid, NextQuestUid = nextQuestUid, Joins = joins };
+            string dir = Path.GetDirectoryName(Path.GetFullPath(StateFile));
+            Directory.CreateDirectory(dir);
+            string temp = StateFile + ".tmp";
+            File.WriteAllText(temp, JsonSerializer.Serialize(st, STATE_JSON));
+            File.Move(temp, StateFile, true);
         }
 
         private static string Md5(string text)

@@ -21,7 +21,7 @@ namespace Tests.Jobs
     // Each job test: a fresh server stand-in on free ports, fresh game statics, a private data folder, the host at "Login".
     public abstract class JobBase : IDisposable
     {
-        protected readonly MinerServer S = new MinerServer { AccountPort = 0, CenterPort = 0, LogPort = 0, GamePort = 0 };
+        protected MinerServer S;
         protected readonly StringWriter Out = new StringWriter();
         protected readonly Commands C;
         protected readonly string Dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
@@ -32,11 +32,18 @@ namespace Tests.Jobs
         {
             C = new Commands(Out);
             Reset();
+            Serve(null);
+            Host.Start();
+        }
+
+        // A server stand-in on free ports, keeping its state in stateFile (null: in memory), reached through the hosts map.
+        protected void Serve(string stateFile)
+        {
+            S = new MinerServer { AccountPort = 0, CenterPort = 0, LogPort = 0, GamePort = 0, StateFile = stateFile };
             S.Start();
             EngineHost.Hosts["203.0.113.10:8080"] = "127.0.0.1:" + S.AccountPort;
             EngineHost.Hosts["203.0.113.11:8081"] = "127.0.0.1:" + S.CenterPort;
             EngineHost.Hosts["203.0.113.10:9527"] = "127.0.0.1:" + S.LogPort;
-            Host.Start();
         }
 
         // Closes only this test's own connection (another fixture may still use the one it found).

@@ -56,14 +56,19 @@ namespace Tests.Jobs
         [Fact]
         public void SavedLoginFillsFieldsAtNextStart()
         {
+            string state = System.IO.Path.Combine(Dir, "server-state.json");
+            S.Stop();
+            Serve(state);
             Guest("Saver1");
+            S.Stop();
+            Serve(state);
             Restart();
             Run(2);
             Assert.StartsWith("guest", Ui<UnityEngine.UI.InputField>(L + "UserName").text);
             Assert.Equal(8, Ui<UnityEngine.UI.InputField>(L + "Password").text.Length);
             Do("click Login/TapTapLoginPlane/ButtonLogin");
             UntilShows("CanvasFront/Name \"Saver1\"", 15);
-            Assert.Single(S.Logs.ToArray(), l => l.Contains("/register?"));
+            Assert.DoesNotContain(S.Logs.ToArray(), l => l.Contains("/register?"));
         }
 
         [Fact]
