@@ -26,7 +26,10 @@ namespace Tests.Jobs
         {
             Account("taken01", "secret01");
             Run(2);
-            Do("click " + L + "ButtonRegister", "click " + R + "ButtonRegister");
+            var answers = new System.IO.StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(answers);
+            Do("click " + L + "ButtonRegister", "click " + R + "ButtonBack", "click " + L + "ButtonRegister", "click " + R + "ButtonRegister");
             Assert.Contains("Login/Result \"用户名不能为空\"", Screen);
             Do("type " + R + "UserName newbie01", "type " + R + "Password secret01", "type " + R + "PasswordAgain secret02", "click " + R + "ButtonRegister");
             Assert.Contains("Login/Result \"两次密码输入不一致\"", Screen);
@@ -38,6 +41,9 @@ namespace Tests.Jobs
             Assert.Equal("newbie01", Ui<UnityEngine.UI.InputField>(L + "UserName").text);
             Assert.Equal("secret01", Ui<UnityEngine.UI.InputField>(L + "Password").text);
             Until(() => S.Logs.ToArray().Any(l => l.Contains("register?accountId=newbie01")), 5, "register log");
+            Run(1);
+            System.Console.SetOut(console);
+            Assert.Equal(2, answers.ToString().Split("\n").Count(l => l.StartsWith("[Log] {\"state\":")));
         }
 
         [Fact]

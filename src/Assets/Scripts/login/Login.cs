@@ -136,6 +136,7 @@ namespace Assets.Scripts.login
         {
             transform.FindChild("LoginPlane").gameObject.SetActive(false);
             transform.FindChild("RegisterPlane").gameObject.SetActive(true);
+            transform.FindChild("RegisterPlane/ButtonRegister").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             transform.FindChild("RegisterPlane/ButtonRegister").gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 string userName = transform.FindChild("RegisterPlane/UserName").gameObject.GetComponent<InputField>().text;
@@ -143,6 +144,7 @@ namespace Assets.Scripts.login
                 string passwordAgain = transform.FindChild("RegisterPlane/PasswordAgain").gameObject.GetComponent<InputField>().text;
                 register(userName, password, passwordAgain);
             });
+            transform.FindChild("RegisterPlane/ButtonBack").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             transform.FindChild("RegisterPlane/ButtonBack").gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 transform.FindChild("LoginPlane").gameObject.SetActive(true);
