@@ -867,8 +867,8 @@ public class GameContoller : MonoBehaviour {
 		int lenY=(int)((rightTop.y-leftBottom.y)/length);
 		for(int i=0;i<lenY;i++){
 			for(int j=0;j<lenX;j++){
-				float posX=(leftBottom.x+j*length+length/2);
-				float posZ=(leftBottom.y+i*length+length/2);
+				float posX=(leftBottom.x+j*length+length/2f);
+				float posZ=(leftBottom.y+i*length+length/2f);
 				Vector3 origin=new Vector3(posX,15,posZ);
 				Ray ray=new Ray(origin,Vector3.down);
 				RaycastHit hit;

@@ -197,7 +197,7 @@ namespace Tests.Jobs
         [Fact]
         public void WalkableGrid()
         {
-            Assert.Equal("0,0,1,1_0,0,1,1_1,1,1,1_1,1,1,1_", GameContoller.GetCurSceneRoadList(new Vector2(48.5f, 48.5f), new Vector2(52.5f, 52.5f)));
+            Assert.Equal("0,0,1,1_0,0,1,1_1,1,1,1_1,1,1,1_", GameContoller.GetCurSceneRoadList(new Vector2(48, 48), new Vector2(52, 52)));
         }
     }
 }
