@@ -158,8 +158,7 @@ namespace Server
         {
             if (StateFile == null) return;
             State st = new State { Accounts = accounts, Roles = roles, NextPropUid = nextPropUid, NextRoleUid = nextRoleUid, NextQuestUid = nextQuestUid, Joins = joins };
-            string dir = Path.GetDirectoryName(Path.GetFullPath(StateFile));
-            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(StateFile)));
             string temp = StateFile + ".tmp";
             File.WriteAllText(temp, JsonSerializer.Serialize(st, STATE_JSON));
             File.Move(temp, StateFile, true);
