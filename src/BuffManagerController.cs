@@ -293,7 +293,8 @@ public class BuffManagerController : MonoBehaviour
     private void startTime(int timeOut = 0) {
         updataTimeLabel(this.timeOutConut.ToString());
         // The label shows the start value at once. With 2 it shows 2, then 1 after a second, and
-        // the buff ends at two seconds.
+        // the buff ends at two seconds. A countdown still running from an earlier buff is stopped.
+        CancelInvoke("timeReduce");
         InvokeRepeating("timeReduce", 1f, 1f);
 
     }
@@ -369,9 +370,9 @@ public class BuffManagerController : MonoBehaviour
 	// After game over the UI is left as it is.
 	if(this.playerController.isSelf  && !GameContoller.isGameover) 
 		{
-                GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/BuffBack").SetActive(state);
-                GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/Buff").SetActive(state);
-                GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/BuffTime").SetActive(state);
+                buffCanvas.transform.Find("BuffBack").gameObject.SetActive(state);
+                buffCanvas.transform.Find("Buff").gameObject.SetActive(state);
+                buffCanvas.transform.Find("BuffTime").gameObject.SetActive(state);
 		}
 	}
 

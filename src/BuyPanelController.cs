@@ -72,9 +72,10 @@ public class BuyPanelController : MonoBehaviour {
             }
         }
         //默认显示永久的道具
-        transform.Find("Buy/Time-1").GetComponent<Image>().overrideSprite = spriteTimeOk;
-        transform.Find("Buy/Time7").GetComponent<Image>().overrideSprite = spriteTimeNomal;
-        timeType = -1;
+        bool permanent = storeList.Exists(s => s.ActiveTime == -1);
+        transform.Find("Buy/Time-1").GetComponent<Image>().overrideSprite = permanent ? spriteTimeOk : spriteTimeNomal;
+        transform.Find("Buy/Time7").GetComponent<Image>().overrideSprite = permanent ? spriteTimeNomal : spriteTimeOk;
+        timeType = permanent ? -1 : 7;
         updataView();
 
 	}

@@ -520,6 +520,10 @@ public class GameContoller : MonoBehaviour {
 				
 			}else{
 				mousePoint.SetActive(false);
+				// A tap whose ray hits nothing has no point to walk to.
+				if(rayObject.collider==null){
+					return;
+				}
 				// The old dig marker is removed at once so only one stays on screen.
 				GameObject.DestroyImmediate(digPoint);
 				GameObject rayObj=rayObject.collider.gameObject;

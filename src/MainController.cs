@@ -553,7 +553,7 @@ public class MainController : MonoBehaviour
         
         for (int i = 0; i < l.Count; i++)
         {
-            // An id whose type matches no slot keeps WEAPON here but leaves btn null.
+            // An id whose type matches no slot is skipped below.
             PropType type = PropType.WEAPON;
 
             GameObject btn = null;
@@ -583,6 +583,7 @@ public class MainController : MonoBehaviour
             else
             {
                 Debug.Log("list[i] id is not prop");
+                continue;
             }
              PlayerManager.getInstance().wearDic[type] = (int)l[i];
 
@@ -1114,8 +1115,9 @@ public class MainController : MonoBehaviour
             btnSfxOff.SetActive(true);
         }
 
-        // These listeners are added again on every open of the settings panel without removing the
-        // old ones, so repeat clicks run each handler once per open.
+        // These listeners are added again on every open of the settings panel, so the old ones are
+        // removed first and each click runs its handler once.
+        btnMusicOn.GetComponent<Button>().onClick.RemoveAllListeners();
         btnMusicOn.GetComponent<Button>().onClick.AddListener(() =>
         {
             btnMusicOn.SetActive(false);
@@ -1124,6 +1126,7 @@ public class MainController : MonoBehaviour
             GameObject.Find("Sound/BGM").gameObject.GetComponent<Sound2D>().MuicSoundPlay();
         });
 
+        btnMusicOff.GetComponent<Button>().onClick.RemoveAllListeners();
         btnMusicOff.GetComponent<Button>().onClick.AddListener(() =>
         {
             btnMusicOn.SetActive(true);
@@ -1132,6 +1135,7 @@ public class MainController : MonoBehaviour
             GameObject.Find("Sound/BGM").gameObject.GetComponent<Sound2D>().MuicSoundPlay();
         });
 
+        btnSfxOn.GetComponent<Button>().onClick.RemoveAllListeners();
         btnSfxOn.GetComponent<Button>().onClick.AddListener(() =>
         {
             btnSfxOn.SetActive(false);
@@ -1139,6 +1143,7 @@ public class MainController : MonoBehaviour
             GameConfig.isSfx = false;
         });
 
+        btnSfxOff.GetComponent<Button>().onClick.RemoveAllListeners();
         btnSfxOff.GetComponent<Button>().onClick.AddListener(() =>
         {
             btnSfxOn.SetActive(true);
@@ -1146,21 +1151,25 @@ public class MainController : MonoBehaviour
             GameConfig.isSfx = true;
     });
 
+        btnNotice.GetComponent<Button>().onClick.RemoveAllListeners();
         btnNotice.GetComponent<Button>().onClick.AddListener(() =>
         {
             openNotice();
         });
 
+        btnOperatingMode.GetComponent<Button>().onClick.RemoveAllListeners();
         btnOperatingMode.GetComponent<Button>().onClick.AddListener(() =>
         {
             openOperatingMode();
         });
 
+        btnState.GetComponent<Button>().onClick.RemoveAllListeners();
         btnState.GetComponent<Button>().onClick.AddListener(() =>
         {
             openContact();
         });
 
+        transform.Find("SettingPlane/Setting/ButtonProduct").GetComponent<Button>().onClick.RemoveAllListeners();
         transform.Find("SettingPlane/Setting/ButtonProduct").GetComponent<Button>().onClick.AddListener(() =>
         {
             PopupManager.addWindow(PopupWindowName.PRODUCTION_PANEL, true);

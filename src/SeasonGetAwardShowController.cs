@@ -28,10 +28,10 @@ public class SeasonGetAwardShowController : MonoBehaviour {
         {
             transform.Find("AwardBox" + i).gameObject.SetActive(false);
         }
-        // Next box to fill. A gold award can take two boxes, one for gold and one for diamonds,
-        // and nothing bounds index to 4.
+        // Next box to fill. A gold award can take two boxes, one for gold and one for diamonds;
+        // filling stops after the fourth box.
         int index = 1;
-        for (int i = 0; i < seasonAwards.Count; i++)
+        for (int i = 0; i < seasonAwards.Count && index < 5; i++)
         {
             if (seasonAwards[i].award.awardType == AwardTypes.CURRENCY)
             {
@@ -47,7 +47,7 @@ public class SeasonGetAwardShowController : MonoBehaviour {
                     tsTmp.transform.rectTransform().sizeDelta = new Vector2(150, 150);
                     index++;
                 }
-                if (seasonAwards[i].award.diamond != 0)
+                if (seasonAwards[i].award.diamond != 0 && index < 5)
                 {
                     Transform ts = transform.Find("AwardBox" + index);
                     ts.gameObject.SetActive(true);

@@ -227,12 +227,12 @@ public class SeasonPanelController : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Needs rankingSetps, which seasonInfoHandler builds. Only the first three cutoffs are
-    /// checked, so the result is 1 to 3, or -1 past the third cutoff. With cutoffs {21, 51, 101,
-    /// ...}, rank 21 gives 1, rank 22 gives 2 and rank 150 gives -1.
+    /// Needs rankingSetps, which seasonInfoHandler builds. All four cutoffs are checked, so the
+    /// result is 1 to 4, or -1 past the last cutoff. With cutoffs {21, 51, 101, 201}, rank 21
+    /// gives 1, rank 22 gives 2, rank 150 gives 4 and rank 250 gives -1.
     /// </summary>
     private int getLevelByRanknum(uint ranknum) {
-        for (int i = 0; i < rankingSetps.Length - 1; i++)
+        for (int i = 0; i < rankingSetps.Length; i++)
         {
             if (ranknum <= rankingSetps[i])
             {
@@ -508,11 +508,15 @@ public class SeasonPanelController : MonoBehaviour {
                     rankingSetps[seasonAwards[i].level - 1] = (int)( totalJoinPlayer * (seasonAwards[i].endPercent / 100f))+1;
                 }
             }
-            // Only the visible tab is redrawn; the other tabs read the new data when turn() shows
-            // them.
+            // A visible rules or awards tab is redrawn here (the ranking tab by the responses that
+            // follow); the other tabs read the new data when turn() shows them.
             if (tab.curIndex == 2)
             {
                 updataRuleView();
+            }
+            else if (tab.curIndex == 1)
+            {
+                updataAwardView();
             }
         }
     }
@@ -534,6 +538,10 @@ public class SeasonPanelController : MonoBehaviour {
             if (tab.curIndex == 0)
             {
                 updataRankingView();
+            }
+            else if (tab.curIndex == 2)
+            {
+                updataRuleView();
             }
         }
     }

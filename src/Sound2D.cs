@@ -21,7 +21,7 @@ public class Sound2D : MonoBehaviour {
     bool BGMSoundOn = GameConfig.isMuic;
 
 	void Start () {
-        if (isBGM&&BGMSoundOn)
+        if (isBGM)
         {
             MuicSoundPlay();
         }

@@ -152,11 +152,12 @@ public class TaskController : MonoBehaviour {
     private void buyResultHandler(EventBase eb){
         ResBuyCup resBuyCup = eb.eventValue as ResBuyCup;
         Tool.serverNoticeStandard (resBuyCup.result, true);
-        // Buying a cup changes the current cup and its quest set. The trophy list itself is not
-        // requested here.
+        // Buying a cup changes the current cup, its quest set and the trophy list, so all three
+        // are requested again.
         if(resBuyCup.result==0){
             sendCurCup ();
             sendReqQuestList ();
+            sendReqCupList ();
         }
     }
 
@@ -486,6 +487,7 @@ public class TaskController : MonoBehaviour {
                 // The trophy slots are reused on every refresh, so old click handlers are dropped
                 // before the state-specific one is added.
                 ta.gameObject.GetComponent<Button> ().onClick.RemoveAllListeners();
+                ta.Find ("Active").gameObject.SetActive (false);
 
                 // The states are checked in priority order: buyable, then equipped, then timed
                 // out, then locked. A cup flagged both canBuy and equip is shown as buyable.
@@ -493,11 +495,11 @@ public class TaskController : MonoBehaviour {
                     ta.gameObject.GetComponent<Image> ().color = GameConst.COLOR_GREEN1;
                     ta.Find ("State").gameObject.GetComponent<Text> ().text ="点击购买";
                     ta.Find ("State").gameObject.GetComponent<Text> ().color = GameConst.COLOR_GREEN;
-                    // If several cups can be bought, this field keeps the sid of the last one in
-                    // list order. buy() sends that stored sid.
-                    canbuySid = cup.sid;
+                    // The tapped cup's sid is stored when its slot is clicked; buy() sends that
+                    // stored sid.
                     ta.gameObject.GetComponent<Button> ().onClick.AddListener (delegate {
                         Debug.Log ("btn clidk  "+i);
+                        canbuySid = cup.sid;
                         AlertManager.add(AlertManager.AlertType.OKCancel, "花费"+cmd.Price+"钻石激活奖杯任务", "购  买",buy,canel);
                     });
                 }else if (cup.equip) {

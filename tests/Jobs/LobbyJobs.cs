@@ -33,6 +33,11 @@ namespace Tests.Jobs
             foreach (string w in new[] { "EquipBtn/icon_weapon_A", "Icon1/icon_model_A", "Icon2/icon_bag_A", "Icon4/icon_lantern_A" })
                 Assert.NotNull(Commands.Lookup(F + w + "(Clone)"));
             Assert.Equal(20, GameConfig.renameNeedDiamond);
+            int weapon = P.wearDic[PropType.WEAPON];
+            P.resWearInfo.propSids.Insert(0, 999);
+            EventDispatcher.Instance().DispatchEvent(Assets.Scripts.net.responses.StorePropResponse.EVENT_WEAR_LIST, P.resWearInfo);
+            Run(0.2f);
+            Assert.Equal(weapon, P.wearDic[PropType.WEAPON]);
         }
 
         [Fact]

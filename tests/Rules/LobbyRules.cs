@@ -43,7 +43,7 @@ namespace Tests.Rules
 
     public class SeasonRules : RulesBase
     {
-        static SeasonAward Award(uint level, uint percent) { return new SeasonAward { level = level, endPercent = percent }; }
+        static SeasonAward Award(uint level, uint percent) { return new SeasonAward { level = level, endPercent = percent, award = new Award { awardType = AwardTypes.CURRENCY, gold = level * 100 } }; }
         static RoleInfo Role(uint index, int awardLevel = 0) { return new RoleInfo { index = index, awardLevel = awardLevel, roleName = "r" + index }; }
 
         [Fact]
@@ -65,6 +65,30 @@ namespace Tests.Rules
             Assert.Equal(new[] { "firstSprite", "secondSprite", "secondSprite", "thirdSprite", null, "thirdSprite", "secondSprite" }, icons.Select(i => i.overrideSprite?.name));
             Assert.False(icons[4].enabled);
             Assert.True(icons[3].enabled);
+            PlayerManager.getInstance().resSeasonRoleInfo = new ResRoleInfo { roleInfo = Role(102) };
+            EventDispatcher.Instance().DispatchEvent(SeasonResponse.EVENT_SEASON_AWARD, new ResGetAward { result = Result.SUCCESS });
+            Step(2);
+            Transform box = PopupManager.getWindow(PopupWindowName.SEASON_AWARD_SHOW_PANEL).transform.Find("AwardBox1");
+            Assert.True(box.gameObject.activeSelf);
+            Assert.Equal("400", box.Find("Info").GetComponent<Text>().text);
+        }
+
+        [Fact]
+        public void RulesTabFollowsTheRoleInfoThatComesLast()
+        {
+            GameObject panel = PopupManager.addWindow(PopupWindowName.SEASON_PANEL, true);
+            Step();
+            Transform join = panel.transform.Find("Macth/TabRule/JoinButton");
+            ResSeasonInfo info = new ResSeasonInfo { status = SeasonStatus.OPEN };
+            PlayerManager.getInstance().resSeasonInfo = info;
+            EventDispatcher.Instance().DispatchEvent(SeasonResponse.EVENT_SEASON_INFO, info);
+            Step();
+            Assert.Equal("加入赛季", join.Find("Text").GetComponent<Text>().text);
+            PlayerManager.getInstance().resSeasonRoleInfo = new ResRoleInfo { roleInfo = new RoleInfo { roleUid = 7 } };
+            EventDispatcher.Instance().DispatchEvent(SeasonResponse.EVENT_SEASON_ROLEINFO, PlayerManager.getInstance().resSeasonRoleInfo);
+            Step();
+            Assert.Equal("已加入", join.Find("Text").GetComponent<Text>().text);
+            Assert.False(join.GetComponent<Button>().enabled);
         }
     }
 
@@ -76,7 +100,7 @@ namespace Tests.Rules
         public void PreviewsAndBuysTheBuyableCup()
         {
             ResCupInfo cups = new ResCupInfo();
-            cups.cups.AddRange(new[] { Cup(1, timeout: true), Cup(2, true), Cup(3) });
+            cups.cups.AddRange(new[] { Cup(1, timeout: true), Cup(2, true), Cup(3, true) });
             PlayerManager.getInstance().resCupInfo = cups;
             GameObject panel = PopupManager.addWindow(PopupWindowName.TASK_PANEL, true);
             Step();
@@ -134,6 +158,17 @@ namespace Tests.Rules
             Step();
             Assert.False(panel.transform.Find("Buy/Time7").GetComponent<Button>().interactable);
             Assert.True(panel.transform.Find("Buy/Time-1").GetComponent<Button>().interactable);
+        }
+
+        [Fact]
+        public void OnlySevenDaysOpensOnSevenDays()
+        {
+            GameObject panel = PopupManager.addWindow(PopupWindowName.BUY_PANEL, true);
+            panel.GetComponent<BuyPanelController>().initStoreData(new List<Store> { Store.get(2) });
+            Step();
+            Assert.Equal("800", panel.transform.Find("Buy/BuyBtnGold/Money").GetComponent<Text>().text);
+            Assert.Equal("spriteTimeOk", panel.transform.Find("Buy/Time7").GetComponent<Image>().overrideSprite.name);
+            Assert.False(panel.transform.Find("Buy/Time-1").GetComponent<Button>().interactable);
         }
 
         [Theory]
@@ -280,8 +315,6 @@ namespace Tests.Rules
             GameConfig.isMuic = false;
             Sound2D s = Make(true);
             Step();
-            Assert.False(s.sound.isPlaying);
-            s.MuicSoundPlay();
             Assert.True(s.sound.isPlaying && s.sound.mute);
             GameConfig.isMuic = true;
             s.MuicSoundPlay();

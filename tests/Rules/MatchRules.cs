@@ -197,6 +197,20 @@ namespace Tests.Rules
         }
 
         [Fact]
+        public void NewTimedBuffRestartsTheCountdown()
+        {
+            BuffManagerController b = Buff(cpu);
+            Set(b, "curBuffId", 1);
+            Call(b, "updataBuff");
+            Step(15);
+            Call(b, "updataBuff");
+            Step(14 * 30 + 15);
+            Assert.True(b.IsJiaSu);
+            Step(30);
+            Assert.False(b.IsJiaSu);
+        }
+
+        [Fact]
         public void ShieldEndsAtItsFirstHit()
         {
             BuffManagerController b = Buff(cpu);

@@ -278,7 +278,7 @@ namespace Assets.Scripts.login
             dic.Add("registerChannel", "taptap");
             dic.Add("ipAddress", "192.168.1.1");
             dic.Add("operator", "taptap");
-            dic.Add("serverArea ", "1");
+            dic.Add("serverArea", "1");
             dic.Add("serverName", "1区");
             dic.Add("secondTime", (Tool.toGMTTime(DateTime.Now) / 1000).ToString());
             dic.Add("timezone", "GMT%2b8");
