@@ -7,13 +7,8 @@ using Assets.Scripts.tool;
 using Assets.Scripts.manager;
 
 using Assets.Scripts;
-using Assets.Scripts.manager;
-using Assets.Scripts;
-using Assets.Scripts.tool;
-using Assets.Scripts;
 using UnityEngine.UI;
 using PigeonCoopToolkit.Effects.Trails;
-using com.obrerio.miner.pbm;
 using Assets;
 
 public class PlayerController : MonoBehaviour
