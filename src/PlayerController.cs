@@ -461,7 +461,7 @@ public class PlayerController : MonoBehaviour
         set
         {
             playerState = value;
-            if (isSelf && GameConfig.contolType == 1)
+            if (isSelf && GameConfig.contolType == (int)GameConfig.ControlType.JOYSTICK)
             {
                 if (playerState == 0)
                 {
@@ -580,7 +580,7 @@ public class PlayerController : MonoBehaviour
     void FixedUpdate()
     {
         //ET摇杆控制玩家运动
-        if (animator != null && animator.isInitialized && !isDead && isSelf && GameConfig.contolType == 1)
+        if (animator != null && animator.isInitialized && !isDead && isSelf && GameConfig.contolType == (int)GameConfig.ControlType.JOYSTICK)
         {
 
             float horizontalAxis = ETCInput.GetAxis("Horizontal");
@@ -624,7 +624,7 @@ public class PlayerController : MonoBehaviour
         {
             // Remote players and button control (contolType 2) move by NavMeshAgent. Zeroing the
             // rigidbody velocity keeps physics from fighting the agent.
-            if (!isSelf || (isSelf && GameConfig.contolType == 2))
+            if (!isSelf || (isSelf && GameConfig.contolType == (int)GameConfig.ControlType.TOUCH))
             {
                 if (!isDead)
                 {
@@ -706,7 +706,7 @@ public class PlayerController : MonoBehaviour
             {
                 action = true;
                 //挖取
-                if ((isSelf && GameConfig.contolType == 2) || !isSelf)
+                if ((isSelf && GameConfig.contolType == (int)GameConfig.ControlType.TOUCH) || !isSelf)
                 {
                     dig();
                 }
@@ -756,7 +756,7 @@ public class PlayerController : MonoBehaviour
                         PlayerState = 1;
                         goldHallObj.transform.FindChild("Sigo").gameObject.SetActive(true);
 
-                        if (GameConfig.contolType == 2)
+                        if (GameConfig.contolType == (int)GameConfig.ControlType.TOUCH)
                         {//按鈕直接挖	
                             dig();
                         }
