@@ -101,18 +101,18 @@ public class PlayerController : MonoBehaviour
         //移除模型
         Tool.removeAllChild(modelTran);
 
-        string weaponName = string.Empty;
+        string modelName = string.Empty;
         // No player data, or an id of 0, falls back to the default model.
         if (PlayerData != null && PlayerData.wearDic[PropType.ROLE_MODEL] != 0)
         {
-            weaponName = Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[PropType.ROLE_MODEL]);
+            modelName = Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[PropType.ROLE_MODEL]);
         }
         else
         {
-            weaponName = "model_A";
+            modelName = "model_A";
         }
 
-        GameObject model = Tool.getObjectResource("Store/" + weaponName + "_Fight", modelTran);
+        GameObject model = Tool.getObjectResource("Store/" + modelName + "_Fight", modelTran);
         model.transform.localPosition = new Vector3(0, 0, 0);
         model.transform.localEulerAngles = Vector3.zero;
         model.transform.localScale = new Vector3(1, 1, 1);
@@ -129,19 +129,19 @@ public class PlayerController : MonoBehaviour
 
         animator = model.GetComponent<Animator>();
 
-        string weaponID = string.Empty;
+        string weaponModel = string.Empty;
         //武器
         if (PlayerData != null && PlayerData.wearDic[PropType.WEAPON] != 0)
         {
             // PickRate is a percentage: 20 becomes 0.2, which scales throw force by 1.2.
             weaponRate = DataBase.Weapon.getBySid(PlayerData.wearDic[PropType.WEAPON]).PickRate / 100f;
-            weaponID = Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[PropType.WEAPON]);
+            weaponModel = Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[PropType.WEAPON]);
         }
         else
         {
-            weaponID = "weapon_A";
+            weaponModel = "weapon_A";
         }
-        Object weaponPrefab = Resources.Load("Store/" + weaponID);
+        Object weaponPrefab = Resources.Load("Store/" + weaponModel);
         Transform tranWeapon = dwarfWeapon.transform;
         Tool.removeAllChild(tranWeapon);
         GameObject weapon = Instantiate(weaponPrefab, tranWeapon) as GameObject;
@@ -155,10 +155,10 @@ public class PlayerController : MonoBehaviour
             //雇员头灯
             GameObject lightHat = transform.FindChild("ShotLight").gameObject;
             Tool.removeAllChild(lightHat.transform);
-            GameObject bagSkinObj = Tool.getObjectResource("Store/" + Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[PropType.LANTERN]), lightHat.transform);
-            bagSkinObj.transform.localEulerAngles = new Vector3(0, 0, 0);
-            bagSkinObj.transform.localPosition = new Vector3(0, 0, 0);
-            bagSkinObj.transform.localScale = new Vector3(1, 1, 1);
+            GameObject lanternObj = Tool.getObjectResource("Store/" + Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[PropType.LANTERN]), lightHat.transform);
+            lanternObj.transform.localEulerAngles = new Vector3(0, 0, 0);
+            lanternObj.transform.localPosition = new Vector3(0, 0, 0);
+            lanternObj.transform.localScale = new Vector3(1, 1, 1);
         }
         //背包
         if (PlayerData != null && PlayerData.wearDic[PropType.BAG] != 0)
