@@ -290,7 +290,7 @@ public class PlayerController : MonoBehaviour
             //背包状态
             //金子的数量（0-4:0,5-9:1,10-14:2,15-19:3,20-25:4）
 
-            GameObject bagModel = null;
+            GameObject bagPrefab = null;
             int bagS = 0;
             if (goldCount <= 4)
             {
@@ -322,10 +322,10 @@ public class PlayerController : MonoBehaviour
             // it. As a result, any gold count of 0-4 rebuilds the bag on every change.
             if (bagS == 0 || bagS != bagState)
             {
-                bagModel = Resources.Load("Store/" + this.bagModel + "_" + bagS) as GameObject;
+                bagPrefab = Resources.Load("Store/" + this.bagModel + "_" + bagS) as GameObject;
                 bagState = bagS;
                 Destroy(bagSkin);
-                bagSkin = Instantiate(bagModel);
+                bagSkin = Instantiate(bagPrefab);
                 // This puts the Ribcage bone at the world origin with no rotation. Assigning
                 // parent keeps world pose, so the bag's prefab position then becomes its local
                 // offset on the bone.
@@ -358,7 +358,7 @@ public class PlayerController : MonoBehaviour
         {
             // The old count is kept so only the first newly shown icon animates. Going from 1 to 3
             // animates GoldIcon2 only.
-            int temp = muchBullet;
+            int oldMuchBullet = muchBullet;
             muchBullet = value;
             if (isSelf)
             {
@@ -378,9 +378,9 @@ public class PlayerController : MonoBehaviour
                 }
 
                 //显示颗数增加播放动画
-                if (temp < value)
+                if (oldMuchBullet < value)
                 {
-                    GameObject.Find("EasyTouchControlsCanvas/ShotGun/GoldIcon" + (temp + 1)).GetComponent<Animation>().Play();
+                    GameObject.Find("EasyTouchControlsCanvas/ShotGun/GoldIcon" + (oldMuchBullet + 1)).GetComponent<Animation>().Play();
                 }
             }
         }
