@@ -885,13 +885,13 @@ public class PlayerController : MonoBehaviour
             return;
         }
 
-        ArrayList needDestoryArr = new ArrayList();
+        ArrayList thrownBullets = new ArrayList();
 
         for (int i = MuchBullet, j = 0; j < i; j++)
         {
             //创建一枚子弹
             GameObject bullet = Instantiate(Resources.Load("Gold"), shootPoint.transform.position, transform.rotation) as GameObject;
-            needDestoryArr.Add(bullet);
+            thrownBullets.Add(bullet);
             // The bullet has no parent, so this is its world position. It replaces the shootPoint
             // spawn point with a spot 1.8 above the miner.
             bullet.transform.localPosition = transform.position + new Vector3(0, 1.8f, 0);
@@ -900,10 +900,10 @@ public class PlayerController : MonoBehaviour
 
             // Each new bullet ignores every bullet created earlier in the same throw, so the
             // volley does not knock itself apart.
-            foreach (GameObject needScript in needDestoryArr)
+            foreach (GameObject thrownBullet in thrownBullets)
             {
                 //消除角色碰撞
-                Physics.IgnoreCollision(needScript.GetComponent<SphereCollider>(), bullet.GetComponent<SphereCollider>());
+                Physics.IgnoreCollision(thrownBullet.GetComponent<SphereCollider>(), bullet.GetComponent<SphereCollider>());
             }
             Physics.IgnoreCollision(gameObject.GetComponent<CapsuleCollider>(), bullet.GetComponent<SphereCollider>());
             bullet.GetComponent<BulletController>().HitPlayer = this.gameObject;
@@ -948,7 +948,7 @@ public class PlayerController : MonoBehaviour
         Invoke("createHall", 1.5f);
 
 
-        needDestoryArr.Clear();
+        thrownBullets.Clear();
 
         gotoState(-1);
         if (buffManager.QiangLiTime > 0)
