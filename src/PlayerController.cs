@@ -1056,10 +1056,9 @@ public class PlayerController : MonoBehaviour
             }
         }
         //清空KillCount
-        int tempKillCount = KillCount;
         // This is an integer percentage that rounds down. With DEAD_REDUCE_KILL at 50, 7 kills
         // become 3.
-        KillCount = tempKillCount * GameConst.DEAD_REDUCE_KILL / 100;
+        KillCount = KillCount * GameConst.DEAD_REDUCE_KILL / 100;
 
         //去除AI寻路
         agent.enabled = false;
