@@ -43,19 +43,19 @@ public class BulletController : MonoBehaviour {
         //撞击到角色上
         if (collisionInfo.gameObject.name.StartsWith("DwarfController") && !GameContoller.isGameover)
         {
-            GameObject theGameObject = collisionInfo.gameObject;
+            GameObject victim = collisionInfo.gameObject;
             
-            if (theGameObject.GetComponent<PlayerController>().isDead == false)
+            if (victim.GetComponent<PlayerController>().isDead == false)
             {
                 // Invincibility ignores the hit, and otherwise a shield absorbs it. Only without
                 // both does the player die, with HitPlayer passed as the shooter.
-                if (theGameObject.GetComponent<BuffManagerController>().IsWuDi)
+                if (victim.GetComponent<BuffManagerController>().IsWuDi)
                 {
 
-                }else if(theGameObject.GetComponent<BuffManagerController>().IsHuDun){
-                    theGameObject.GetComponent<BuffManagerController>().hundunEnd();
+                }else if(victim.GetComponent<BuffManagerController>().IsHuDun){
+                    victim.GetComponent<BuffManagerController>().hundunEnd();
                 }else{
-                    theGameObject.GetComponent<PlayerController>().goDeadWay(HitPlayer);
+                    victim.GetComponent<PlayerController>().goDeadWay(HitPlayer);
 
                 }
 
