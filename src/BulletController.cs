@@ -78,9 +78,9 @@ public class BulletController : MonoBehaviour {
         Vector3 spawnPosition;
         // Coins spawn at ground height 0 under the bullet, unrotated.
         spawnPosition = new Vector3(this.transform.position.x, 0, this.transform.position.z);
-        GameObject bullet2;
-        bullet2 = Instantiate(this.goldPre, spawnPosition, xuanzhuan) as GameObject;
-        bullet2.gameObject.AddComponent<GoldDropController>();
+        GameObject goldDrop;
+        goldDrop = Instantiate(this.goldPre, spawnPosition, xuanzhuan) as GameObject;
+        goldDrop.gameObject.AddComponent<GoldDropController>();
 
         //删除子弹
         GameContoller.bulletArr.Remove(this.transform.gameObject);
