@@ -117,21 +117,21 @@ public class MoveMan : MonoBehaviour {
 			// Bag prefabs are loaded with a "_0" suffix on the configured name, unlike weapons.
 			GameObject bagObject = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", (int)PlayerManager.getInstance().wearDic[PropType.BAG])+"_0");
 
-			Transform lanternTrans; 
+			Transform bagTrans; 
 			if (bagPos) {
-				lanternTrans = model.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand/BagJoint001/BagPoint");
+				bagTrans = model.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand/BagJoint001/BagPoint");
 			} else {
-				lanternTrans = model.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/BagJoint");
+				bagTrans = model.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/BagJoint");
 			}
 
-			Tool.removeAllChild (lanternTrans);
+			Tool.removeAllChild (bagTrans);
 
-			GameObject lantern = (GameObject)Instantiate (bagObject, lanternTrans);
-			lantern.transform.localEulerAngles = new Vector3 (0, 0, 0);
-			lantern.transform.localPosition = new Vector3 (0, 0, 0);
+			GameObject bag = (GameObject)Instantiate (bagObject, bagTrans);
+			bag.transform.localEulerAngles = new Vector3 (0, 0, 0);
+			bag.transform.localPosition = new Vector3 (0, 0, 0);
 			// Position, rotation and scale are reset so the bag takes the joint's transform
 			// exactly.
-			lantern.transform.localScale = new Vector3 (1, 1, 1);
+			bag.transform.localScale = new Vector3 (1, 1, 1);
 
         }
 	}
