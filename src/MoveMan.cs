@@ -77,7 +77,7 @@ public class MoveMan : MonoBehaviour {
 		// With no role model worn, nothing is rebuilt and animator stays as it was. It may still
 		// be null if no model was ever built.
 		if (PlayerManager.getInstance ().wearDic [PropType.ROLE_MODEL] != 0) {
-			name = PropTool.getConfigByPropid ("propMod", (int)PlayerManager.getInstance().wearDic[PropType.ROLE_MODEL]);
+			name = PropTool.getConfigByPropid ("propMod", PlayerManager.getInstance().wearDic[PropType.ROLE_MODEL]);
 
 			Transform modelTrans = transform.Find ("Model");
 			// Old children are cleared before the new model is spawned, so repeated updates never
@@ -95,7 +95,7 @@ public class MoveMan : MonoBehaviour {
 
         if (PlayerManager.getInstance().wearDic[PropType.WEAPON] != 0)
         {
-			GameObject weaponObject = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", (int)PlayerManager.getInstance().wearDic[PropType.WEAPON]));
+			GameObject weaponObject = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", PlayerManager.getInstance().wearDic[PropType.WEAPON]));
 
 			// The weapon goes on the Bip001 Prop2 bone of the model just spawned, so the path must
 			// exist in every _Show prefab.
@@ -115,7 +115,7 @@ public class MoveMan : MonoBehaviour {
         if (PlayerManager.getInstance().wearDic[PropType.BAG] != 0)
         {
 			// Bag prefabs are loaded with a "_0" suffix on the configured name, unlike weapons.
-			GameObject bagObject = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", (int)PlayerManager.getInstance().wearDic[PropType.BAG])+"_0");
+			GameObject bagObject = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", PlayerManager.getInstance().wearDic[PropType.BAG])+"_0");
 
 			Transform bagTrans; 
 			if (bagPos) {
