@@ -146,7 +146,7 @@ public class MainController : MonoBehaviour
     {
         // A login_result of 0, or a role created in this session, means a role exists. A player
         // still on the create-role panel must not request role data yet.
-        if ((int)PlayerManager.getInstance().LoginResult.login_result == 0 || createRoleSuccess)
+        if (PlayerManager.getInstance().LoginResult.login_result == Result.SUCCESS || createRoleSuccess)
         {
             // Requests are sent only after every data table is loaded. Until then loadSucc makes
             // this call again when the last file arrives.
@@ -622,7 +622,7 @@ public class MainController : MonoBehaviour
         ResCreateResultMessage result = eb.eventValue as ResCreateResultMessage;
         // A create_result of 0 is success. The panel is closed in Update through isCreateRloeEnd,
         // and role data is requested right away.
-        if ((int)result.create_result == 0)
+        if (result.create_result == Result.SUCCESS)
         {
             isCreateRloeEnd = true;
             createRoleSuccess = true;
