@@ -1086,7 +1086,7 @@ public class MainController : MonoBehaviour
 
         GameObject btnNotice = setting.transform.FindChild("Setting/ButtonNotice").gameObject;
         GameObject btnOperatingMode = setting.transform.FindChild("Setting/ButtonOperatingMode").gameObject;
-        GameObject btnState = setting.transform.FindChild("Setting/ButtonContract").gameObject;
+        GameObject btnContact = setting.transform.FindChild("Setting/ButtonContract").gameObject;
 
         setting.SetActive(true);
         setting.transform.Find("Setting/PlayerID").GetComponent<Text>().text = "ID: " + PlayerManager.getInstance().RoleInfo.role_uid; 
@@ -1163,8 +1163,8 @@ public class MainController : MonoBehaviour
             openOperatingMode();
         });
 
-        btnState.GetComponent<Button>().onClick.RemoveAllListeners();
-        btnState.GetComponent<Button>().onClick.AddListener(() =>
+        btnContact.GetComponent<Button>().onClick.RemoveAllListeners();
+        btnContact.GetComponent<Button>().onClick.AddListener(() =>
         {
             openContact();
         });
