@@ -909,8 +909,8 @@ public class MainController : MonoBehaviour
             GameConfig.isFirstGame = false;
             ArrayList list = new ArrayList();
             // At this point isFirstGame is always false, so this always writes "false".
-            string isStartGame = GameConfig.isFirstGame ? "true" : "false";
-            list.Add(FileTool.IS_FIRST_GAME + ":" + isStartGame);
+            string isFirstGame = GameConfig.isFirstGame ? "true" : "false";
+            list.Add(FileTool.IS_FIRST_GAME + ":" + isFirstGame);
             FileTool.WriteFileSingle(Application.persistentDataPath, FileTool.WRITE_READ_CONFIG_NAME, list);
         }
     }
