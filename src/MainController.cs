@@ -549,35 +549,35 @@ public class MainController : MonoBehaviour
     {
         // Each worn prop id is sorted by its configured "type" into one of the four slot buttons.
         // The id is also stored in wearDic under that type.
-        List<uint> l = PlayerManager.getInstance().resWearInfo.propSids;
+        List<uint> propSids = PlayerManager.getInstance().resWearInfo.propSids;
         
-        for (int i = 0; i < l.Count; i++)
+        for (int i = 0; i < propSids.Count; i++)
         {
             // An id whose type matches no slot is skipped below.
             PropType type = PropType.WEAPON;
 
             GameObject btn = null;
-            if (PropTool.getConfigByPropid("type", (int)l[i]) == PropType.WEAPON.ToString())
+            if (PropTool.getConfigByPropid("type", (int)propSids[i]) == PropType.WEAPON.ToString())
             {
                 type = PropType.WEAPON;
                 btn = weaponBtn;
               
             }
-            else if (PropTool.getConfigByPropid("type", (int)l[i]) == PropType.BAG.ToString())
+            else if (PropTool.getConfigByPropid("type", (int)propSids[i]) == PropType.BAG.ToString())
             {
                 type = PropType.BAG;
                 btn = bagBtn;
             }
-            else if (PropTool.getConfigByPropid("type", (int)l[i]) == PropType.LANTERN.ToString())
+            else if (PropTool.getConfigByPropid("type", (int)propSids[i]) == PropType.LANTERN.ToString())
             {
                 type = PropType.LANTERN;
                 btn = lanternBtn;
             }
-            else if (PropTool.getConfigByPropid("type", (int)l[i]) == PropType.ROLE_MODEL.ToString())
+            else if (PropTool.getConfigByPropid("type", (int)propSids[i]) == PropType.ROLE_MODEL.ToString())
             {
                 type = PropType.ROLE_MODEL;
                 btn = roleModelBtn;
-                string propMod = PropTool.getConfigByPropid("propMod", (int)l[i]);
+                string propMod = PropTool.getConfigByPropid("propMod", (int)propSids[i]);
                 Debug.Log(propMod);
             }
             else
@@ -585,10 +585,10 @@ public class MainController : MonoBehaviour
                 Debug.Log("list[i] id is not prop");
                 continue;
             }
-             PlayerManager.getInstance().wearDic[type] = (int)l[i];
+             PlayerManager.getInstance().wearDic[type] = (int)propSids[i];
 
             Tool.removeAllChild(btn.transform);
-            GameObject prop = Tool.getObjectResource("Icon/" + PropTool.getConfigByPropid("icon", (int)l[i]), btn.transform);
+            GameObject prop = Tool.getObjectResource("Icon/" + PropTool.getConfigByPropid("icon", (int)propSids[i]), btn.transform);
             prop.transform.localPosition = new Vector3(0, 20);
         }
 
