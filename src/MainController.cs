@@ -1209,10 +1209,10 @@ public class MainController : MonoBehaviour
 
     private void removeAnim()
     {
-        foreach (GameObject pobj in animationArr)
+        foreach (GameObject coin in animationArr)
         {
 
-            Destroy(pobj);
+            Destroy(coin);
         }
         updataGold();
     }
