@@ -117,7 +117,7 @@ public class GameContoller : MonoBehaviour {
 		myCount=GameObject.Find("MyCount");
 		FPS=GameObject.Find("FPS");
 		//硬控制
-		if(GameConfig.contolType==2){
+		if(GameConfig.contolType==(int)GameConfig.ControlType.TOUCH){
 			GameObject joystick=GameObject.Find("EasyTouchControlsCanvas");
 			joystick.transform.FindChild("New Joystick").gameObject.SetActive(false);
 			joystick.transform.FindChild("Hide Joystick").gameObject.SetActive(false);
@@ -486,7 +486,7 @@ public class GameContoller : MonoBehaviour {
 			return;
 		}
 		//硬控制
-		if(GameConfig.contolType==2){
+		if(GameConfig.contolType==(int)GameConfig.ControlType.TOUCH){
 			if(!myPlayer.GetComponent<PlayerController>().isDead&&!isGameover){
 				touchCheck();
 			}
