@@ -426,7 +426,7 @@ public class GameContoller : MonoBehaviour {
 		for(int i=0;i<playerArr.Count;i++){
 			var player=playerArr[i] as GameObject;
 			player.GetComponent<PlayerController>().gameOver();
-			(player.GetComponent<PlayerController>() as MonoBehaviour).enabled=false;
+			player.GetComponent<PlayerController>().enabled=false;
 			Destroy(player);
 		}
 		for(int i=0;i<goldArr.Count;i++){
@@ -711,7 +711,7 @@ public class GameContoller : MonoBehaviour {
 	/// <param name="aiLevel">Ai level.</param>
 	private void createPlayer(bool isSelf,int aiLevel,bool isLowAI=false){
 		playerIndex++;
-		GameObject playerTemp=Instantiate<GameObject>(playerPre) as GameObject;
+		GameObject playerTemp=Instantiate<GameObject>(playerPre);
 		
 		playerTemp.GetComponent<PlayerController>().isSelf=isSelf;
 		playerTemp.GetComponent<PlayerController>().PlayerData=getPlayerData();
@@ -759,7 +759,7 @@ public class GameContoller : MonoBehaviour {
 		GameObject goldTempPre=Resources.Load("MapItem/"+GameConfig.mapName+"_GoldHall") as GameObject;
 		for(int i=0;i<len;i++){
 			playerIndex++;
-			GameObject mypcTemp=Instantiate<GameObject>(goldTempPre) as GameObject;
+			GameObject mypcTemp=Instantiate<GameObject>(goldTempPre);
 			mypcTemp.AddComponent<GoldHallController>();
 			goldHallArr.Add(mypcTemp);
 			Vector3 tempPos=getWalkablePos();
@@ -792,8 +792,8 @@ public class GameContoller : MonoBehaviour {
 		int z;
 		while(true){
 			// Integer Range excludes the max, so x and z fall in -50..49.
-			x=(int)UnityEngine.Random.Range(lenXBegin,lenXEnd);
-			z=(int)UnityEngine.Random.Range(lenZBegin,lenZEnd);
+			x=UnityEngine.Random.Range(lenXBegin,lenXEnd);
+			z=UnityEngine.Random.Range(lenZBegin,lenZEnd);
 			pos=new Vector3(x,0,z);
 			if(IsInWalkable(pos)){
 				break;
