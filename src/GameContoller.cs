@@ -237,13 +237,13 @@ public class GameContoller : MonoBehaviour {
 			Transform itemTran=resultCanvas.transform.FindChild("ResultGrade"+(sorteArr.Count-i));
 			itemTran.gameObject.SetActive(false);
 			PlayerController pc=((GameObject)sorteArr[i]).GetComponent<PlayerController>();
-			int bonus=pc.GoldCount;
+			int goldCount=pc.GoldCount;
 			// The reward is picked by rank: rank r reads BONUS_ARRAY_LOCK[r-1].
 			int bonusLock=GameConst.BONUS_ARRAY_LOCK[sorteArr.Count-i-1];
 			string name=pc.PlayerName;
 			itemTran.FindChild("Name").GetComponent<Text>().text=name;
 			itemTran.FindChild("PointsNum").GetComponent<Text>().text=pc.TotalPoint.ToString();
-			itemTran.FindChild("GoldNum").GetComponent<Text>().text=bonus.ToString();
+			itemTran.FindChild("GoldNum").GetComponent<Text>().text=goldCount.ToString();
 			itemTran.FindChild("KillNum").GetComponent<Text>().text=pc.KillCount.ToString();
 			itemTran.FindChild("BonusNum").GetComponent<Text>().text=bonusLock.ToString();
 			// With 10 players, i<7 covers ranks 10 down to 4. The top three keep their prefab
@@ -373,9 +373,9 @@ public class GameContoller : MonoBehaviour {
 			Text seasonNum=resultCanvas.transform.Find("Season/Num").GetComponent<Text>();
 			// Season points by rank: 1st +20, 2nd +15, 3rd +10, 4th to 10th -5. Indexing by rank-1
 			// assumes at most 10 players.
-			int[] temp=new int[]{20,15,10,-5,-5,-5,-5,-5,-5,-5};
+			int[] seasonPoints=new int[]{20,15,10,-5,-5,-5,-5,-5,-5,-5};
 			uint rank=uint.Parse(getGrade(myPlayer).ToString());
-			seasonNum.text=temp[rank-1].ToString();
+			seasonNum.text=seasonPoints[rank-1].ToString();
 			Button btnSeasonRule=resultCanvas.transform.Find("Season/Btn").GetComponent<Button>();
 			btnSeasonRule.onClick.AddListener(()=>{
 				PopupManager.addWindow(PopupWindowName.SEASON_RULE_PANEL,true);
@@ -692,12 +692,12 @@ public class GameContoller : MonoBehaviour {
 			playerLevel=6;
 		}
 		
-		int level1=GameConst.AI_NUMS[playerLevel-1];
+		int lowAICount=GameConst.AI_NUMS[playerLevel-1];
 		
 		
 		// The first AI_NUMS[level-1] computers are made low AI; the rest use the normal AI.
 		for(int i=0;i<len;i++){
-			if(i<=level1-1){
+			if(i<=lowAICount-1){
 				createPlayer(false,playerLevel,true);
 			}else{
 				createPlayer(false,playerLevel);
@@ -741,14 +741,14 @@ public class GameContoller : MonoBehaviour {
 			index=UnityEngine.Random.Range(0,AIConfig.Count);	
 		}
 		nameExistArr.Add(index);
-		AIConfig temp=AIConfig.get(index);
+		AIConfig aiConfig=AIConfig.get(index);
 		PlayerData pd=new PlayerData();
-		pd.wearDic[PropType.BAG]=temp.Bag;
-		pd.wearDic[PropType.LANTERN]=temp.Lantern;
-		pd.wearDic[PropType.ROLE_MODEL]=temp.RoleModel;
-		pd.wearDic[PropType.WEAPON]=temp.Weapon;
-		pd.roleName=temp.Name;
-		pd.country=temp.Country;
+		pd.wearDic[PropType.BAG]=aiConfig.Bag;
+		pd.wearDic[PropType.LANTERN]=aiConfig.Lantern;
+		pd.wearDic[PropType.ROLE_MODEL]=aiConfig.RoleModel;
+		pd.wearDic[PropType.WEAPON]=aiConfig.Weapon;
+		pd.roleName=aiConfig.Name;
+		pd.country=aiConfig.Country;
 		return pd;
 	}
 	/// <summary>
@@ -759,11 +759,11 @@ public class GameContoller : MonoBehaviour {
 		GameObject goldTempPre=Resources.Load("MapItem/"+GameConfig.mapName+"_GoldHall") as GameObject;
 		for(int i=0;i<len;i++){
 			playerIndex++;
-			GameObject mypcTemp=Instantiate<GameObject>(goldTempPre);
-			mypcTemp.AddComponent<GoldHallController>();
-			goldHallArr.Add(mypcTemp);
+			GameObject goldHall=Instantiate<GameObject>(goldTempPre);
+			goldHall.AddComponent<GoldHallController>();
+			goldHallArr.Add(goldHall);
 			Vector3 tempPos=getWalkablePos();
-			mypcTemp.transform.position=tempPos;
+			goldHall.transform.position=tempPos;
 		}
 	}
 	/// <summary>
