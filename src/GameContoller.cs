@@ -43,8 +43,8 @@ public class GameContoller : MonoBehaviour {
 	private int goldHallCreated;
 	private bool isNewScore;
 	private GameObject FPS;
-	private Vector2 begin_screenPos;
-	private Vector2 end_screenPos;
+	private Vector2 begin_groundPos;
+	private Vector2 end_groundPos;
 	private Vector2 begin_line;
 	private Vector2 end_line;
 	void Awake() {
@@ -501,7 +501,7 @@ public class GameContoller : MonoBehaviour {
 			if(!isStartClick){
 				isStartClick=true;
 				begin_line=Input.mousePosition;
-				begin_screenPos=new Vector2(rayObject.point.x,rayObject.point.z);
+				begin_groundPos=new Vector2(rayObject.point.x,rayObject.point.z);
 			}
 			mousePoint.SetActive(true);
 			mousePoint.transform.position=rayObject.point;
@@ -509,13 +509,13 @@ public class GameContoller : MonoBehaviour {
 			isStartClick=false;
 			RaycastHit rayObject=getRayObject(Input.mousePosition);
 			end_line=Input.mousePosition;
-			end_screenPos=new Vector2(rayObject.point.x,rayObject.point.z);
+			end_groundPos=new Vector2(rayObject.point.x,rayObject.point.z);
 			//判断是点击到某物
-			float distance=Vector2.Distance(end_screenPos,begin_screenPos);
+			float distance=Vector2.Distance(end_groundPos,begin_groundPos);
 			// A drag longer than 4 world units on the ground plane is a throw in the drag
 			// direction. A shorter one counts as a tap that walks or digs.
 			if(distance>4){
-				Vector2 directionPos=end_screenPos-begin_screenPos;
+				Vector2 directionPos=end_groundPos-begin_groundPos;
 				myPlayer.GetComponent<PlayerController>().attack(directionPos);
 				
 			}else{
