@@ -527,8 +527,7 @@ public class GameContoller : MonoBehaviour {
 				// The old dig marker is removed at once so only one stays on screen.
 				GameObject.DestroyImmediate(digPoint);
 				GameObject rayObj=rayObject.collider.gameObject;
-				Vector3 tempPos=rayObject.point;
-				Vector3 target=new Vector3(tempPos.x,0,rayObject.point.z);
+				Vector3 target=new Vector3(rayObject.point.x,0,rayObject.point.z);
 				GameObject targetObj=null;
 				// Tapping a gold hall targets it for digging and puts the marker on it. Any other
 				// spot only gets a walk marker.
@@ -721,9 +720,8 @@ public class GameContoller : MonoBehaviour {
 		playerAI.isLowAI=isLowAI;
 		
 		playerTemp.tag="Player";
-		Vector3 tempPos=getWalkablePos();
 		
-		playerTemp.transform.position=tempPos;
+		playerTemp.transform.position=getWalkablePos();
 		playerArr.Add(playerTemp);
 		
 		// Runs after the Add, so the new dwarf also ignores itself. Players never block each
@@ -762,8 +760,7 @@ public class GameContoller : MonoBehaviour {
 			GameObject goldHall=Instantiate<GameObject>(goldTempPre);
 			goldHall.AddComponent<GoldHallController>();
 			goldHallArr.Add(goldHall);
-			Vector3 tempPos=getWalkablePos();
-			goldHall.transform.position=tempPos;
+			goldHall.transform.position=getWalkablePos();
 		}
 	}
 	/// <summary>
