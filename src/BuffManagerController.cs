@@ -78,8 +78,7 @@ public class BuffManagerController : MonoBehaviour
             //对buff的能量 重新赋值时，会进行的操作
 			this.energyLevel = value;
             //如果能量为buff的种类数的整数部分时，开始获取buff
-            int exactNum = energyLevel % totalBuffLength;
-            if (exactNum == 0)
+            if (energyLevel % totalBuffLength == 0)
             {
 
                 //进行超级武器选取odd
