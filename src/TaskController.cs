@@ -127,7 +127,7 @@ public class TaskController : MonoBehaviour {
         ResSendAwardByQuest res = eb.eventValue as ResSendAwardByQuest;
         // A successful claim can change quests, the current cup's exp and cup states, so all three
         // lists are requested again. The views redraw when the responses arrive.
-        if(res.result==0){
+        if(res.result==Result.SUCCESS){
             sendReqQuestList();
             sendCurCup ();
             sendReqCupList();
