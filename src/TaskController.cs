@@ -314,7 +314,7 @@ public class TaskController : MonoBehaviour {
             }else if(award.AwardType=="PROP"){
                 if(award.PropSid!=0){
                     GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",tff);
-                    string iconName=PropTool.getConfigByPropid("icon",(int)(award.PropSid));
+                    string iconName=PropTool.getConfigByPropid("icon",award.PropSid);
                     GameObject goIcon=Tool.getObjectResource("Icon/"+iconName,goo.transform);
                     goIcon.transform.position=goo.transform.Find("IconPoint").position;
                     goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
