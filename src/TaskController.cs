@@ -179,8 +179,8 @@ public class TaskController : MonoBehaviour {
         }
     }
     private void sendCurCup(){
-        ReqCurrentCupInfo res = new ReqCurrentCupInfo ();
-        NetManager.clientSocket.WriteSend (res); 
+        ReqCurrentCupInfo req = new ReqCurrentCupInfo ();
+        NetManager.clientSocket.WriteSend (req); 
     }
     private void sendReqCupList(){
         ReqCupInfo req = new ReqCupInfo ();
@@ -232,11 +232,11 @@ public class TaskController : MonoBehaviour {
             // that, one click would send one claim request per earlier call.
             tft.Find ("BtnAward").gameObject.GetComponent<Button> ().onClick.RemoveAllListeners ();
             tft.Find ("BtnAward").gameObject.GetComponent<Button> ().onClick.AddListener (delegate {
-                ReqSendAwardByQuest req2 = new ReqSendAwardByQuest ();
+                ReqSendAwardByQuest req = new ReqSendAwardByQuest ();
                 // curQuestItem is read when the button is clicked, not when the listener is added,
                 // so the claim targets whichever quest is selected at that moment.
-                req2.QuestUid = (uint)curQuestItem.GetComponent<QuestItemController> ().questData.uid;
-                NetManager.clientSocket.WriteSend (req2);
+                req.QuestUid = (uint)curQuestItem.GetComponent<QuestItemController> ().questData.uid;
+                NetManager.clientSocket.WriteSend (req);
             });
         }
 
