@@ -226,12 +226,12 @@ public class TaskController : MonoBehaviour {
             }
         }
 
-        Transform tft = tabTask.Find ("TaskInfo");
-        if (tft != null) {
+        Transform taskInfo = tabTask.Find ("TaskInfo");
+        if (taskInfo != null) {
             // Listeners are cleared first because this method runs many times per build. Without
             // that, one click would send one claim request per earlier call.
-            tft.Find ("BtnAward").gameObject.GetComponent<Button> ().onClick.RemoveAllListeners ();
-            tft.Find ("BtnAward").gameObject.GetComponent<Button> ().onClick.AddListener (delegate {
+            taskInfo.Find ("BtnAward").gameObject.GetComponent<Button> ().onClick.RemoveAllListeners ();
+            taskInfo.Find ("BtnAward").gameObject.GetComponent<Button> ().onClick.AddListener (delegate {
                 ReqSendAwardByQuest req = new ReqSendAwardByQuest ();
                 // curQuestItem is read when the button is clicked, not when the listener is added,
                 // so the claim targets whichever quest is selected at that moment.
@@ -243,16 +243,16 @@ public class TaskController : MonoBehaviour {
         if (curQuestItem!=null) {
             QuestData questData = curQuestItem.GetComponent<QuestItemController>().questData;
             if(questData.canGetAward){
-                tft.Find ("BtnAward").gameObject.SetActive (true);
+                taskInfo.Find ("BtnAward").gameObject.SetActive (true);
             }else{
-                tft.Find ("BtnAward").gameObject.SetActive (false);
+                taskInfo.Find ("BtnAward").gameObject.SetActive (false);
             }
         }else{
-            tft.Find ("BtnAward").gameObject.SetActive (false);
+            taskInfo.Find ("BtnAward").gameObject.SetActive (false);
         }
 
-        tft.Find("Info").gameObject.GetComponent<Text> ().text =quest.QuestDsc;
-        tft.Find("Title").gameObject.GetComponent<Text> ().text = quest.Name;
+        taskInfo.Find("Info").gameObject.GetComponent<Text> ().text =quest.QuestDsc;
+        taskInfo.Find("Title").gameObject.GetComponent<Text> ().text = quest.Name;
 
 
         int index = 0;
@@ -261,18 +261,18 @@ public class TaskController : MonoBehaviour {
         // the merged exp icon as one.
         if(posAwardList.Count==0){
             for(int i=0;i<4;i++){
-                posAwardList.Add(tft.Find("Awards/QuestAwardItem"+(i+1)).transform.localPosition);
+                posAwardList.Add(taskInfo.Find("Awards/QuestAwardItem"+(i+1)).transform.localPosition);
             }
         }
-        Transform tff = tft.Find ("Awards");
-        Tool.removeAllChild (tff);
+        Transform awardItems = taskInfo.Find ("Awards");
+        Tool.removeAllChild (awardItems);
         GameObject goExp = null;
 
         for(int i=0;i<quest.AwardSid.Length;i++){
             AwardCfg award = getAward(quest.AwardSid[i]);
             if(award.AwardType=="CURRENCY"){
                 if(award.Gold!=0){
-                    GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",tff);
+                    GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
                     GameObject goIcon=Tool.getObjectResource("Icon/icon_gold",goo.transform);
                     goIcon.transform.position=goo.transform.Find("IconPoint").position;
                     goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
@@ -282,7 +282,7 @@ public class TaskController : MonoBehaviour {
                     index++;
                 }
                 if(award.Diamond!=0){
-                    GameObject gid= Tool.getObjectResource("SceneUI/QuestAwardItem",tff);
+                    GameObject gid= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
                     GameObject goIcon=Tool.getObjectResource("Icon/icon_diamond",gid.transform);
                     goIcon.transform.position=gid.transform.Find("IconPoint").position;
                     goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
@@ -299,7 +299,7 @@ public class TaskController : MonoBehaviour {
                         goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=
                             (int.Parse(goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text)+award.CupExp).ToString();
                     }else{
-                        GameObject gic= Tool.getObjectResource("SceneUI/QuestAwardItem",tff);
+                        GameObject gic= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
                         GameObject goIcon=Tool.getObjectResource("Icon/icon_exp",gic.transform);
                         goIcon.transform.position=gic.transform.Find("IconPoint").position;
                         goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
@@ -313,7 +313,7 @@ public class TaskController : MonoBehaviour {
                 }
             }else if(award.AwardType=="PROP"){
                 if(award.PropSid!=0){
-                    GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",tff);
+                    GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
                     string iconName=PropTool.getConfigByPropid("icon",award.PropSid);
                     GameObject goIcon=Tool.getObjectResource("Icon/"+iconName,goo.transform);
                     goIcon.transform.position=goo.transform.Find("IconPoint").position;
@@ -329,7 +329,7 @@ public class TaskController : MonoBehaviour {
                         goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=
                             (int.Parse(goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text)+award.CupExp).ToString();
                     }else{
-                        GameObject gic= Tool.getObjectResource("SceneUI/QuestAwardItem",tff);
+                        GameObject gic= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
                         GameObject goIcon=Tool.getObjectResource("Icon/icon_exp",gic.transform);
                         goIcon.transform.position=gic.transform.Find("IconPoint").position;
                         goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
