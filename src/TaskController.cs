@@ -272,23 +272,23 @@ public class TaskController : MonoBehaviour {
             AwardCfg award = getAward(quest.AwardSid[i]);
             if(award.AwardType=="CURRENCY"){
                 if(award.Gold!=0){
-                    GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
-                    GameObject goIcon=Tool.getObjectResource("Icon/icon_gold",goo.transform);
-                    goIcon.transform.position=goo.transform.Find("IconPoint").position;
+                    GameObject goldItem= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
+                    GameObject goIcon=Tool.getObjectResource("Icon/icon_gold",goldItem.transform);
+                    goIcon.transform.position=goldItem.transform.Find("IconPoint").position;
                     goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
-                    goo.transform.Find("IconPoint").gameObject.SetActive(false);
-                    goo.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.Gold.ToString();
-                    goo.transform.localPosition=posAwardList[index];
+                    goldItem.transform.Find("IconPoint").gameObject.SetActive(false);
+                    goldItem.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.Gold.ToString();
+                    goldItem.transform.localPosition=posAwardList[index];
                     index++;
                 }
                 if(award.Diamond!=0){
-                    GameObject gid= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
-                    GameObject goIcon=Tool.getObjectResource("Icon/icon_diamond",gid.transform);
-                    goIcon.transform.position=gid.transform.Find("IconPoint").position;
+                    GameObject diamondItem= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
+                    GameObject goIcon=Tool.getObjectResource("Icon/icon_diamond",diamondItem.transform);
+                    goIcon.transform.position=diamondItem.transform.Find("IconPoint").position;
                     goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
-                    gid.transform.Find("IconPoint").gameObject.SetActive(false);
-                    gid.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.Diamond.ToString();
-                    gid.transform.localPosition=posAwardList[index];
+                    diamondItem.transform.Find("IconPoint").gameObject.SetActive(false);
+                    diamondItem.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.Diamond.ToString();
+                    diamondItem.transform.localPosition=posAwardList[index];
                     index++;
                 }
                 // Cup exp from every award of the quest is merged into one icon by adding to the
@@ -299,29 +299,29 @@ public class TaskController : MonoBehaviour {
                         goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=
                             (int.Parse(goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text)+award.CupExp).ToString();
                     }else{
-                        GameObject gic= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
-                        GameObject goIcon=Tool.getObjectResource("Icon/icon_exp",gic.transform);
-                        goIcon.transform.position=gic.transform.Find("IconPoint").position;
+                        GameObject expItem= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
+                        GameObject goIcon=Tool.getObjectResource("Icon/icon_exp",expItem.transform);
+                        goIcon.transform.position=expItem.transform.Find("IconPoint").position;
                         goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
-                        gic.transform.Find("IconPoint").gameObject.SetActive(false);
-                        gic.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.CupExp.ToString();
-                        gic.transform.localPosition=posAwardList[index];
-                        goExp=gic;
+                        expItem.transform.Find("IconPoint").gameObject.SetActive(false);
+                        expItem.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.CupExp.ToString();
+                        expItem.transform.localPosition=posAwardList[index];
+                        goExp=expItem;
                         index++;
                     }
 
                 }
             }else if(award.AwardType=="PROP"){
                 if(award.PropSid!=0){
-                    GameObject goo= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
+                    GameObject propItem= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
                     string iconName=PropTool.getConfigByPropid("icon",award.PropSid);
-                    GameObject goIcon=Tool.getObjectResource("Icon/"+iconName,goo.transform);
-                    goIcon.transform.position=goo.transform.Find("IconPoint").position;
+                    GameObject goIcon=Tool.getObjectResource("Icon/"+iconName,propItem.transform);
+                    goIcon.transform.position=propItem.transform.Find("IconPoint").position;
                     goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
-                    goo.transform.Find("IconPoint").gameObject.SetActive(false);
+                    propItem.transform.Find("IconPoint").gameObject.SetActive(false);
                     // For prop awards the shown number is the award Time followed by " Day".
-                    goo.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.Time.ToString()+" Day";
-                    goo.transform.localPosition=posAwardList[index];
+                    propItem.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.Time.ToString()+" Day";
+                    propItem.transform.localPosition=posAwardList[index];
                     index++;
                 }
                 if(award.CupExp!=0){
@@ -329,14 +329,14 @@ public class TaskController : MonoBehaviour {
                         goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=
                             (int.Parse(goExp.transform.Find("IconInfo").gameObject.GetComponent<Text>().text)+award.CupExp).ToString();
                     }else{
-                        GameObject gic= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
-                        GameObject goIcon=Tool.getObjectResource("Icon/icon_exp",gic.transform);
-                        goIcon.transform.position=gic.transform.Find("IconPoint").position;
+                        GameObject expItem= Tool.getObjectResource("SceneUI/QuestAwardItem",awardItems);
+                        GameObject goIcon=Tool.getObjectResource("Icon/icon_exp",expItem.transform);
+                        goIcon.transform.position=expItem.transform.Find("IconPoint").position;
                         goIcon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
-                        gic.transform.Find("IconPoint").gameObject.SetActive(false);
-                        gic.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.CupExp.ToString();
-                        gic.transform.localPosition=posAwardList[index];
-                        goExp=gic;
+                        expItem.transform.Find("IconPoint").gameObject.SetActive(false);
+                        expItem.transform.Find("IconInfo").gameObject.GetComponent<Text>().text=award.CupExp.ToString();
+                        expItem.transform.localPosition=posAwardList[index];
+                        goExp=expItem;
                         index++;
                     }
 
