@@ -359,8 +359,8 @@ public class TaskController : MonoBehaviour {
             // 120 gives a fill of 0.25.
             ta.Find ("Exp").gameObject.GetComponent<Image> ().fillAmount = (float)cupData.exp / (float)cup.NeedExp;
             Tool.removeAllChild(ta.Find ("Icon"));
-            GameObject gt2= Tool.getObjectResource("Icon/"+cup.CupIcon,ta.Find ("Icon"));
-            gt2.transform.localPosition =new Vector3(0,0,0);
+            GameObject cupIcon= Tool.getObjectResource("Icon/"+cup.CupIcon,ta.Find ("Icon"));
+            cupIcon.transform.localPosition =new Vector3(0,0,0);
             ta.Find ("Icon").gameObject.GetComponent<Image> ().enabled = false;
         }else{
             // With no current cup, the first buyable cup is previewed at 0 exp. getCanBuyCupSid
@@ -376,8 +376,8 @@ public class TaskController : MonoBehaviour {
             ta.Find ("Exp").gameObject.GetComponent<Image> ().fillAmount =0;
 
             Tool.removeAllChild(ta.Find ("Icon"));
-            GameObject gt= Tool.getObjectResource("Icon/"+cup2.CupIcon,ta.Find ("Icon"));
-            gt.transform.localPosition =new Vector3(0,0,0);
+            GameObject cupIcon= Tool.getObjectResource("Icon/"+cup2.CupIcon,ta.Find ("Icon"));
+            cupIcon.transform.localPosition =new Vector3(0,0,0);
             ta.Find ("Icon").gameObject.GetComponent<Image> ().enabled = false;
 
         }
@@ -475,11 +475,11 @@ public class TaskController : MonoBehaviour {
                 ta.Find ("Name").gameObject.GetComponent<Text> ().text =cmd.Name;
                 // The icon is loaded first so that an existing icon is only cleared when a
                 // replacement exists. A missing resource leaves the previous icon in place.
-                GameObject gio = (GameObject)Resources.Load ("Icon/"+cmd.CupIcon);
-                if (gio!=null) {
+                GameObject iconPrefab = (GameObject)Resources.Load ("Icon/"+cmd.CupIcon);
+                if (iconPrefab!=null) {
                     Tool.removeAllChild(ta.Find ("Icon"));
-                    GameObject gt= Tool.getObjectResource("Icon/"+cmd.CupIcon,ta.Find ("Icon"));
-                    gt.transform.localPosition = Vector3.zero;
+                    GameObject cupIcon= Tool.getObjectResource("Icon/"+cmd.CupIcon,ta.Find ("Icon"));
+                    cupIcon.transform.localPosition = Vector3.zero;
                     ta.Find ("Icon").gameObject.GetComponent<Image> ().enabled = false;
                 }
 
