@@ -42,12 +42,12 @@ public class SeasonPanelController : MonoBehaviour {
         tabDict.Add(1, tabAward);
         tabDict.Add(2, tabRule);
 
-        Dictionary<int,GameObject> dict = new Dictionary<int,GameObject>();
-        dict.Add(0,transform.Find("Macth/Tab_1").gameObject);
-        dict.Add(1, transform.Find("Macth/Tab_2").gameObject);
-        dict.Add(2, transform.Find("Macth/Tab_3").gameObject);
+        Dictionary<int,GameObject> tabBtnDict = new Dictionary<int,GameObject>();
+        tabBtnDict.Add(0,transform.Find("Macth/Tab_1").gameObject);
+        tabBtnDict.Add(1, transform.Find("Macth/Tab_2").gameObject);
+        tabBtnDict.Add(2, transform.Find("Macth/Tab_3").gameObject);
 
-        tab = new TabComponent(tabDict, dict,enableSprite,disableSprite);
+        tab = new TabComponent(tabDict, tabBtnDict,enableSprite,disableSprite);
 
 
         transform.Find("Macth/ButtonClose").gameObject.GetComponent<Button>().onClick.AddListener(delegate() {
