@@ -272,8 +272,8 @@ public class SeasonPanelController : MonoBehaviour {
                         GameObject item = Tool.getObjectResource("SceneUI/SeasonAward", tr);
                         item.transform.Find("Icon").gameObject.GetComponent<Image>().enabled = false;
                         item.transform.Find("ButtonInfo").gameObject.SetActive(false);
-                        GameObject item1 = Tool.getObjectResource("Icon/icon_rewardG", item.transform.Find("Icon"));
-                        item1.transform.rectTransform().sizeDelta = new Vector2(150, 150);
+                        GameObject icon = Tool.getObjectResource("Icon/icon_rewardG", item.transform.Find("Icon"));
+                        icon.transform.rectTransform().sizeDelta = new Vector2(150, 150);
                         item.transform.Find("Info").GetComponent<Text>().text = "×" + seasonAwards[i].award.gold;
                         tr.rectTransform().sizeDelta = new Vector2(tr.rectTransform().sizeDelta.x, tr.rectTransform().sizeDelta.y + 150);
                     }
@@ -303,8 +303,8 @@ public class SeasonPanelController : MonoBehaviour {
                         {
                             iconName = "icon_rewardF";
                         }
-                        GameObject item1 = Tool.getObjectResource("Icon/" + iconName, item.transform.Find("Icon"));
-                        item1.transform.rectTransform().sizeDelta = new Vector2(150, 150);
+                        GameObject icon = Tool.getObjectResource("Icon/" + iconName, item.transform.Find("Icon"));
+                        icon.transform.rectTransform().sizeDelta = new Vector2(150, 150);
                         tr.rectTransform().sizeDelta = new Vector2(tr.rectTransform().sizeDelta.x, tr.rectTransform().sizeDelta.y + 150);
                     }
                 }
@@ -313,8 +313,8 @@ public class SeasonPanelController : MonoBehaviour {
                     GameObject item = Tool.getObjectResource("SceneUI/SeasonAward", tr);
                     item.GetComponent<SeasonAwardItemController>().setData(seasonAwards[i]);
                     item.transform.Find("Icon").gameObject.GetComponent<Image>().enabled = false;
-                    GameObject item1 = PropTool.getPropIcon((int)seasonAwards[i].award.propSid, item.transform.Find("Icon"));
-                    item1.transform.rectTransform().sizeDelta = new Vector2(150, 150);
+                    GameObject icon = PropTool.getPropIcon((int)seasonAwards[i].award.propSid, item.transform.Find("Icon"));
+                    icon.transform.rectTransform().sizeDelta = new Vector2(150, 150);
                     // For a prop award, time is shown as a number of days.
                     item.transform.Find("Info").GetComponent<Text>().text = "×" + seasonAwards[i].award.time + "Day";
                     tr.rectTransform().sizeDelta = new Vector2(tr.rectTransform().sizeDelta.x, tr.rectTransform().sizeDelta.y + 150);
