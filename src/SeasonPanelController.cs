@@ -23,7 +23,7 @@ public class SeasonPanelController : MonoBehaviour {
     public  Material matNomal;
 
 
-    List<RoleInfo> list = null;
+    List<RoleInfo> rankList = null;
 
     int totalJoinPlayer;
     int [] rankingSetps;
@@ -184,26 +184,26 @@ public class SeasonPanelController : MonoBehaviour {
         // 1200.
         Vector2 vec = rankContent.transform.rectTransform().sizeDelta;
         rankContent.transform.rectTransform().sizeDelta = new Vector2(vec.x, 0);
-        if (list != null)
+        if (rankList != null)
         {
-            for (int i = 0; i < list.Count;i++ )
+            for (int i = 0; i < rankList.Count;i++ )
             {
                 vec = rankContent.transform.rectTransform().sizeDelta;
                 GameObject item = Tool.getObjectResource("SceneUI/SeasonRankItem",rankContent.transform);
                 rankContent.transform.rectTransform().sizeDelta = new Vector2(vec.x, vec.y + 100);
-                item.transform.Find("RankNum").gameObject.GetComponent<Text>().text = list[i].index.ToString();
-                item.transform.Find("RoleName").gameObject.GetComponent<Text>().text = list[i].roleName;
-                item.transform.Find("Score").gameObject.GetComponent<Text>().text = list[i].score.ToString();
+                item.transform.Find("RankNum").gameObject.GetComponent<Text>().text = rankList[i].index.ToString();
+                item.transform.Find("RoleName").gameObject.GetComponent<Text>().text = rankList[i].roleName;
+                item.transform.Find("Score").gameObject.GetComponent<Text>().text = rankList[i].score.ToString();
                 // A nonzero awardLevel from the server is used as is; otherwise the band is worked
                 // out from the rank.
                 int level = 0;
-                if (list[i].awardLevel != 0)
+                if (rankList[i].awardLevel != 0)
                 {
-                    level = list[i].awardLevel;
+                    level = rankList[i].awardLevel;
                 }
                 else
                 {
-                    level = getLevelByRanknum(list[i].index);
+                    level = getLevelByRanknum(rankList[i].index);
                 }
                 // Levels 1 to 3 get medal sprites and -1 or 4 hides the icon; any other value
                 // keeps the prefab's icon.
@@ -551,7 +551,7 @@ public class SeasonPanelController : MonoBehaviour {
         ResSeasonRank resSeasonRank = eb.eventValue as ResSeasonRank;
         // The last list received replaces the leaderboard; the ranking view is drawn again even if
         // another tab is showing.
-        list = resSeasonRank.roleInfo;
+        rankList = resSeasonRank.roleInfo;
         updataRankingView();
     }
 
