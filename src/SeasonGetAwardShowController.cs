@@ -42,9 +42,9 @@ public class SeasonGetAwardShowController : MonoBehaviour {
                     Transform ts = transform.Find("AwardBox" + index);
                     ts.gameObject.SetActive(true);
                     ts.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.gold.ToString();
-                    GameObject tsTmp = Tool.getObjectResource("Icon/icon_rewardG", ts);
-                    tsTmp.transform.SetAsFirstSibling();
-                    tsTmp.transform.rectTransform().sizeDelta = new Vector2(150, 150);
+                    GameObject icon = Tool.getObjectResource("Icon/icon_rewardG", ts);
+                    icon.transform.SetAsFirstSibling();
+                    icon.transform.rectTransform().sizeDelta = new Vector2(150, 150);
                     index++;
                 }
                 if (seasonAwards[i].award.diamond != 0 && index < 5)
@@ -52,27 +52,27 @@ public class SeasonGetAwardShowController : MonoBehaviour {
                     Transform ts = transform.Find("AwardBox" + index);
                     ts.gameObject.SetActive(true);
                     ts.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.diamond.ToString();
-                    string tsStr = string.Empty;
+                    string iconName = string.Empty;
                     // Icon grows with the amount: under 100, 100-199, 200-499, then 500 and above.
                     if (seasonAwards[i].award.diamond < 100)
                     {
-                        tsStr = "icon_rewardB";
+                        iconName = "icon_rewardB";
                     }
                     else if (seasonAwards[i].award.diamond < 200)
                     {
-                        tsStr = "icon_rewardD";
+                        iconName = "icon_rewardD";
                     }
                     else if (seasonAwards[i].award.diamond < 500)
                     {
-                        tsStr = "icon_rewardE";
+                        iconName = "icon_rewardE";
                     }
                     else
                     {
-                        tsStr = "icon_rewardF";
+                        iconName = "icon_rewardF";
                     }
-                    GameObject tsTmp = Tool.getObjectResource("Icon/" + tsStr, ts);
-                    tsTmp.transform.SetAsFirstSibling();
-                    tsTmp.transform.rectTransform().sizeDelta = new Vector2(150, 150);
+                    GameObject icon = Tool.getObjectResource("Icon/" + iconName, ts);
+                    icon.transform.SetAsFirstSibling();
+                    icon.transform.rectTransform().sizeDelta = new Vector2(150, 150);
                     index++;
                 }
             }
