@@ -127,7 +127,7 @@ public class TeachController : MonoBehaviour
 			isSetNewControlType = false;
 			panel.transform.Find ("Teach/TeachCanvas/Teach0/Touch").gameObject.SetActive(true);
 			panel.transform.Find ("Teach/TeachCanvas/Teach0/JoyStick").gameObject.SetActive(true);
-			if (GameConfig.contolType == 1) {
+			if (GameConfig.contolType == (int)GameConfig.ControlType.JOYSTICK) {
 				panel.transform.Find ("Teach/TeachCanvas/Teach0/Touch").gameObject.SetActive(false);
 			} else {
 				panel.transform.Find ("Teach/TeachCanvas/Teach0/JoyStick").gameObject.SetActive(false);
