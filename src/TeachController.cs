@@ -40,7 +40,7 @@ public class TeachController : MonoBehaviour
     /// Drag tolerance in scrollbar units. A release must pass a page's stop by this much to change
     /// page.
     /// </summary>
-    float outFloat = 0.05f;
+    float dragTolerance = 0.05f;
 
     /// <summary>
     /// Scrollbar stop for each page, indexed by curIndex.
@@ -144,45 +144,45 @@ public class TeachController : MonoBehaviour
     public void OnPointerUp()
     {
         // Picks a neighbouring page from where the drag was released. Page 0 compares only with
-        // outFloat, so any release beyond 0.05 moves to page 1.
+        // dragTolerance, so any release beyond 0.05 moves to page 1.
         switch (curIndex)
         {
             case 0:
-                if (m_Scrollbar.value <= outFloat)
+                if (m_Scrollbar.value <= dragTolerance)
                 {
                     moveTo(0);
                 }
-                    else if (m_Scrollbar.value >= outFloat)
+                    else if (m_Scrollbar.value >= dragTolerance)
                 {
                     moveTo(1);
                 }
                 break;
             case 1:
-                if (m_Scrollbar.value <= scrollVlaues[1] - outFloat)
+                if (m_Scrollbar.value <= scrollVlaues[1] - dragTolerance)
                 {
                     moveTo(0);
                 }
-                else if (m_Scrollbar.value >= scrollVlaues[1] + outFloat)
+                else if (m_Scrollbar.value >= scrollVlaues[1] + dragTolerance)
                 {
                     moveTo(2);
                 }
                 break;
             case 2:
-                if (m_Scrollbar.value <= scrollVlaues[2] - outFloat)
+                if (m_Scrollbar.value <= scrollVlaues[2] - dragTolerance)
                 {
                     moveTo(1);
                 }
-                else if (m_Scrollbar.value >= scrollVlaues[2] + outFloat)
+                else if (m_Scrollbar.value >= scrollVlaues[2] + dragTolerance)
                 {
                     moveTo(3);
                 }
                 break;
             case 3:
-                if (m_Scrollbar.value <= scrollVlaues[3] - outFloat)
+                if (m_Scrollbar.value <= scrollVlaues[3] - dragTolerance)
                 {
                     moveTo(2);
                 }
-                else if (m_Scrollbar.value >= scrollVlaues[3] - outFloat)
+                else if (m_Scrollbar.value >= scrollVlaues[3] - dragTolerance)
                 {
                     moveTo(3);
                 }
