@@ -89,10 +89,10 @@ public class StoreController : MonoBehaviour {
 	/// </summary>
 	private void upDataView(){
 		//清空scrollview列表
-        GameObject scrollrece = transform.FindChild("Equip/EquipScrollView/Content").gameObject;
-        Tool.removeAllChild(scrollrece.transform);
-        Vector2 scrollPanel = scrollrece.transform.rectTransform().sizeDelta;
-        scrollrece.transform.rectTransform().sizeDelta = new Vector2(0, scrollPanel.y);
+        GameObject content = transform.FindChild("Equip/EquipScrollView/Content").gameObject;
+        Tool.removeAllChild(content.transform);
+        Vector2 contentSize = content.transform.rectTransform().sizeDelta;
+        content.transform.rectTransform().sizeDelta = new Vector2(0, contentSize.y);
         List<DataBase.Store> shopListTemp = new List<Store>();
         List<GameObject> goList = new List<GameObject>();
 		for (int i = 0; i < DataBase.Store.Count; i++) {
@@ -111,8 +111,8 @@ public class StoreController : MonoBehaviour {
                 if (isExisting) {
                     continue;
                 }
-				scrollPanel = scrollrece.transform.rectTransform().sizeDelta;
-				GameObject equipItemClone = (GameObject)Instantiate (equipItemPre,scrollrece.transform);
+				contentSize = content.transform.rectTransform().sizeDelta;
+				GameObject equipItemClone = (GameObject)Instantiate (equipItemPre,content.transform);
                 shopListTemp.Add(DataBase.Store.get(i));
                 goList.Add(equipItemClone);
 				equipItemClone.GetComponent<EquipItemController>().propType = this.propType;
@@ -122,7 +122,7 @@ public class StoreController : MonoBehaviour {
 				equipItemClone.GetComponent<EquipItemController>().propSid = DataBase.Store.get(i).PropId;
 				equipItemClone.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
                 // Each new item adds 450 to the content width; with three props the width is 1350.
-                scrollrece.transform.rectTransform().sizeDelta = new Vector2(scrollPanel.x + 450, scrollPanel.y);
+                content.transform.rectTransform().sizeDelta = new Vector2(contentSize.x + 450, contentSize.y);
                 equipItemClone.transform.FindChild("PropName").gameObject.GetComponent<Text>().text = PropTool.getConfigByPropid("name", DataBase.Store.get(i).PropId);
                 string iconName = PropTool.getConfigByPropid("icon", DataBase.Store.get(i).PropId);
                 //加载icon
