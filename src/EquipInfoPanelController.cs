@@ -33,7 +33,7 @@ public class EquipInfoPanelController : MonoBehaviour {
         Transform tf = transform.Find("Icon");
 		tf.GetComponent<Image>().enabled = false;
         Tool.removeAllChild(tf);
-        GameObject iconObj = PropTool.getPropIcon(propId, tf);
+        PropTool.getPropIcon(propId, tf);
     }
 
 
