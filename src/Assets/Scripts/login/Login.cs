@@ -267,7 +267,7 @@ namespace Assets.Scripts.login
             StartCoroutine(ClientHttp.getInstance().GET(logPath+"/gamelog/common/register", dic, logResult));
         }
 
-        private void loginLog(string userName, string psw)
+        private void loginLog(string userName, string token)
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("roleUid", userName);
