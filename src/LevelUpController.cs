@@ -27,8 +27,8 @@ public class LevelUpController : MonoBehaviour {
 		transform.Find("Name").GetComponent<Text>().text = ranking.Display;
 		// The sub-step marker as on the result screen: sid%3 0 shows "1", 1 shows "3", 2 shows "2".
 		if (ranking.MaxScore != -1) {
-			int adv = ranking.Sid % 3;
-			icon.transform.Find(adv == 0 ? "1" : adv == 1 ? "3" : "2").gameObject.SetActive(true);
+			int subStep = ranking.Sid % 3;
+			icon.transform.Find(subStep == 0 ? "1" : subStep == 1 ? "3" : "2").gameObject.SetActive(true);
 			transform.Find("Score").GetComponent<Text>().text = accumulateScore + "/" + ranking.MaxScore;
 		} else {
 			transform.Find("Score").GetComponent<Text>().text = ranking.MinScore + "/" + ranking.MinScore;
