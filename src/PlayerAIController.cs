@@ -45,14 +45,14 @@ public class PlayerAIController : MonoBehaviour
         int skill = isLowAI ? 0 : aiLevel;
         PlayerController near = null, rich = null;
         float nearDis = float.MaxValue, richDis = float.MaxValue;
-        foreach (GameObject obj in GameContoller.playerArr)
+        foreach (GameObject player in GameContoller.playerArr)
         {
-            PlayerController other = obj.GetComponent<PlayerController>();
+            PlayerController other = player.GetComponent<PlayerController>();
             if (other == pc || other.isDead)
             {
                 continue;
             }
-            float dis = Vector3.Distance(obj.transform.position, pos);
+            float dis = Vector3.Distance(player.transform.position, pos);
             if (dis < nearDis)
             {
                 near = other;
@@ -84,21 +84,21 @@ public class PlayerAIController : MonoBehaviour
         GameObject target = null;
         GameObject hall = null;
         float best = float.MaxValue;
-        foreach (GameObject obj in GameContoller.goldHallArr)
+        foreach (GameObject goldHall in GameContoller.goldHallArr)
         {
-            float dis = Vector3.Distance(obj.transform.position, pos);
-            if (!obj.GetComponent<GoldHallController>().IsDigging && dis < best)
+            float dis = Vector3.Distance(goldHall.transform.position, pos);
+            if (!goldHall.GetComponent<GoldHallController>().IsDigging && dis < best)
             {
-                target = hall = obj;
+                target = hall = goldHall;
                 best = dis;
             }
         }
-        foreach (GameObject obj in GameContoller.goldArr)
+        foreach (GameObject gold in GameContoller.goldArr)
         {
-            float dis = Vector3.Distance(obj.transform.position, pos);
-            if (!obj.GetComponent<GoldDropController>().IsChecking && dis < best)
+            float dis = Vector3.Distance(gold.transform.position, pos);
+            if (!gold.GetComponent<GoldDropController>().IsChecking && dis < best)
             {
-                target = obj;
+                target = gold;
                 hall = null;
                 best = dis;
             }
