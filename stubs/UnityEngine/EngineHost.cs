@@ -43,7 +43,7 @@ namespace UnityEngine
             }
         }
 
-        // "host:port" as this machine should reach it (rule 13): the Hosts entry, else any non-loopback host becomes 127.0.0.1.
+        // "host:port" as this machine should reach it: the Hosts entry, else any non-loopback host becomes 127.0.0.1.
         public static string MapAddress(string hostPort)
         {
             string m;
