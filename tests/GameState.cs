@@ -17,7 +17,7 @@ namespace Tests
         {
             EngineHost.Reset();
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataDir);
-            GameConfig.contolType = 1;
+            GameConfig.contolType = (int)GameConfig.ControlType.JOYSTICK;
             GameConfig.isCanShowTeachPanel = GameConfig.isFirstGame = GameConfig.isMuic = GameConfig.isSfx = true;
             GameConfig.isHaveShowControlSelect = false;
             GameConfig.mapName = GameConfig.noticeStr = string.Empty;

@@ -78,7 +78,7 @@ namespace Tests.Jobs
             Do("click " + S1 + "ButtonMusicOff");
             Assert.False(Ui<AudioSource>("Dwarf Controller/Sound/BGM").mute);
             Do("click " + S1 + "ButtonOperatingMode", "click " + F + "ControlTypePlane/Macth/BtnTouch", "wait 0.2");
-            Assert.Equal(2, GameConfig.contolType);
+            Assert.Equal((int)GameConfig.ControlType.TOUCH, GameConfig.contolType);
             Assert.DoesNotContain("ControlTypePlane", Screen);
             Do("click " + S1 + "ButtonContract");
             Assert.Contains(F + "ContactPlane/Macth/BtnOk", Screen);

@@ -68,7 +68,7 @@ namespace Tests.Jobs
             Assert.Contains(F + "ControlTypePlane/Macth/BtnTouch [button]", Screen);
             Do("click " + F + "ControlTypePlane/Macth/BtnJoystick", "wait 0.3");
             Assert.DoesNotContain("ControlTypePlane", Screen);
-            Assert.Equal(1, GameConfig.contolType);
+            Assert.Equal((int)GameConfig.ControlType.JOYSTICK, GameConfig.contolType);
             Assert.Contains(F + "TeachPlane/ButtonRight", Screen);
             Assert.DoesNotContain("TeachPlane/StartBtn", Screen);
             for (int i = 0; i < 3; i++) Do("click " + F + "TeachPlane/ButtonRight");
