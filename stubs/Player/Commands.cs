@@ -51,7 +51,7 @@ namespace Player
             string cmd = sp < 0 ? line.Trim() : line.Substring(0, sp);
             string raw = sp < 0 ? string.Empty : line.Substring(sp + 1);
             string rest = raw.Trim();
-            string[] a = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            string[] args = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             try
             {
                 switch (cmd)
@@ -59,21 +59,21 @@ namespace Player
                     case "show": Show(false); break;
                     case "map": Show(true); break;
                     case "click": Click(rest); break;
-                    case "type": Type(a, raw.TrimStart()); break;
-                    case "wait": Wait += Num(a[0]); break;
+                    case "type": Type(args, raw.TrimStart()); break;
+                    case "wait": Wait += Num(args[0]); break;
                     case "axis":
-                        ETCInput.SetAxis("Horizontal", Num(a[0]));
-                        ETCInput.SetAxis("Vertical", Num(a[1]));
+                        ETCInput.SetAxis("Horizontal", Num(args[0]));
+                        ETCInput.SetAxis("Vertical", Num(args[1]));
                         break;
                     case "mouse":
-                        Input.SetMousePosition(new Vector3(Num(a[0]), Num(a[1]), 0));
-                        if (a.Length > 2) Input.SetMouse(0, a[2] == "down");
+                        Input.SetMousePosition(new Vector3(Num(args[0]), Num(args[1]), 0));
+                        if (args.Length > 2) Input.SetMouse(0, args[2] == "down");
                         break;
                     case "touch":
-                        if (a.Length == 0) Input.SetTouches();
-                        else Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(Num(a[0]), Num(a[1])), phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), a[2], true) });
+                        if (args.Length == 0) Input.SetTouches();
+                        else Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(Num(args[0]), Num(args[1])), phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), args[2], true) });
                         break;
-                    case "key": Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), a[0], true)); break;
+                    case "key": Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), args[0], true)); break;
                     case "quit": Quit = true; break;
                     default: output.WriteLine("error: unknown command " + cmd); break;
                 }
@@ -103,11 +103,11 @@ namespace Player
 
         // type PATH TEXT: PATH is the longest leading part of the line that names an input field.
         // The text is the rest of the line after the path and one space, kept as typed.
-        void Type(string[] a, string raw)
+        void Type(string[] args, string raw)
         {
-            for (int k = a.Length; k > 0; k--)
+            for (int k = args.Length; k > 0; k--)
             {
-                string path = string.Join(" ", a, 0, k);
+                string path = string.Join(" ", args, 0, k);
                 GameObject g = Lookup(path);
                 InputField f = g == null ? null : Get<InputField>(g);
                 if (f == null) continue;
@@ -115,7 +115,7 @@ namespace Player
                 f.text = raw.Length > path.Length ? raw.Substring(path.Length + 1) : string.Empty;
                 return;
             }
-            output.WriteLine("error: no input field in " + string.Join(" ", a));
+            output.WriteLine("error: no input field in " + string.Join(" ", args));
         }
 
         void Hidden(GameObject g, string path)
